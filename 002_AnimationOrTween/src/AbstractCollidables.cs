@@ -1,6 +1,183 @@
 using UnityEngine;
 
 /// <summary>
+/// Base of everything the meteor can hit: it rises from below the screen, is hit once and cleans
+/// itself up above the top edge.
+/// </summary>
+public abstract class AbstractCollidables : MonoBehaviour
+{
+    /// <summary>
+    /// Each value is its prefab's slot in Level.LoadPrefabs; Pattern and ModeSelect have no prefab.
+    /// </summary>
+    public enum CollectibleType
+    {
+        None = 0,
+        Asteroid = 1,
+        BlackHole = 2,
+        UFO = 3,
+        Pattern = 4,
+        Mine = 5,
+        Missile = 6,
+        ModeSelect = 7,
+        Satellite = 8,
+        Debris = 9,
+        WeirdAsteroid = 10,
+        MiniDebris = 11,
+        SmallMissile = 12,
+        Anchovy = 14,
+        BellPepper = 15,
+        Mushroom = 17,
+        Pepperoni = 18
+    }
+
+    public CollectibleType collectibleType;
+    public int pointsAmount;
+
+    protected float shakePower;
+    protected float shakeTime;
+    // Degrees per second.
+    protected float rotation;
+    protected float speed;
+    protected float radius;
+    protected bool harmful;
+    protected bool destroyOnHit;
+    protected bool soundPlayed;
+    protected bool _showCollectionTips = true;
+    protected Rect localBounds;
+    // Units per 60 fps frame.
+    protected Vector3 _velocity;
+
+    protected Level _level;
+    protected Game _game;
+    protected Player _player;
+    protected bool _isStuck;
+
+    Vector3 _stuckOffset;
+    float _stuckTime;
+
+    public virtual void Awake()
+    {
+        _level = Level.CurrentLevel();
+        _game = Game.CurrentGame();
+        _player = Player.CurrentPlayer();
+
+        radius = transform.localScale.x * 0.5F;
+    }
+
+    public virtual void Start()
+    {
+        // A pattern places its objects without Spawn; those given no velocity still rise.
+        if (_velocity == Vector3.zero)
+        {
+            _velocity = RandomTrajectory();
+        }
+    }
+
+    /// <summary>
+    /// Sent by Level right after Instantiate: places the object below the screen, sets its
+    /// trajectory and shows the type's tip the first time it spawns on Easy.
+    /// </summary>
+    public void Spawn()
+    {
+        transform.localPosition = RandomPosition();
+        _velocity = RandomTrajectory();
+
+        if (_showCollectionTips && _level.collectionTips.ContainsKey(collectibleType) && _level.collectionTips[collectibleType] != null)
+        {
+            GameObject tipPrefab = _level.collectionTips[collectibleType];
+            GameObject tip = Instantiate(tipPrefab) as GameObject;
+            tip.transform.parent = transform;
+            tip.transform.localScale = tipPrefab.transform.localScale;
+            tip.transform.localPosition = tipPrefab.transform.localPosition;
+            // Cleared so each type's tip shows only once.
+            _level.collectionTips[collectibleType] = null;
+        }
+    }
+
+    protected virtual Vector3 RandomPosition()
+    {
+        float levelWidth = _level.cameraRect.width * 0.5F;
+        float levelHeight = _level.cameraRect.height * 0.5F;
+        // Spawns just below the bottom edge at a random x, at z -3.
+        return new Vector3(Random.Range(-levelWidth, levelWidth), -levelHeight - radius, -3);
+    }
+
+    protected virtual Vector3 RandomTrajectory()
+    {
+        return new Vector3(0, speed, 0);
+    }
+
+    public virtual void Update()
+    {
+        if (_game.State == Game.GameState.Paused)
+        {
+            return;
+        }
+
+        float levelHeight = _level.cameraRect.height * 0.5F;
+        // The sound plays once, the first frame the object is above the bottom edge.
+        if (!soundPlayed && transform.localPosition.y > -levelHeight)
+        {
+            audio.Play();
+            soundPlayed = true;
+        }
+
+        if (_isStuck)
+        {
+            // A stuck one rides along with the meteor until its time is up.
+            transform.localPosition = _player.transform.localPosition + _stuckOffset;
+            _stuckTime -= Time.deltaTime;
+            if (_stuckTime <= 0)
+            {
+                Cleanup();
+            }
+            return;
+        }
+
+        UpdatePosition();
+        transform.Rotate(Vector3.forward, rotation * Time.deltaTime);
+
+        // Removed once it has passed fully above the top edge.
+        if (transform.localPosition.y > levelHeight + radius)
+        {
+            Cleanup();
+        }
+    }
+
+    public virtual void UpdatePosition()
+    {
+        transform.localPosition += _velocity * 60 * Time.deltaTime;
+    }
+
+    /// <summary>
+    /// Called by Player on contact, before it reads pointsAmount.
+    /// </summary>
+    public virtual void HitPlayer(Vector3 contactPoint)
+    {
+        _level.ShakeLevel(shakePower, shakeTime);
+        Achievements.instance.TrackCollection(collectibleType, _game.Rank);
+
+        if (destroyOnHit)
+        {
+            Cleanup();
+        }
+        else
+        {
+            // Absorbed: it stops colliding and keeps its offset to the meteor for half a second.
+            _isStuck = true;
+            collider.enabled = false;
+            _stuckOffset = transform.localPosition - _player.transform.localPosition;
+            _stuckTime = 0.5F;
+        }
+    }
+
+    public virtual void Cleanup()
+    {
+        Destroy(gameObject);
+    }
+}
+
+/// <summary>
 /// Small debris that drifts along its own trajectory and is pushed further along it as the level
 /// speeds up.
 /// </summary>
@@ -464,5 +641,183 @@ internal class WeirdAsteroid : AbstractCollidables {
         normalizedVelocity.Normalize();
 
         transform.localPosition += normalizedVelocity * (_level.currentSpeed / 30F) * 60 * Time.deltaTime;
+    }
+}
+
+/// <summary>
+/// Asteroid that rises at a steady speed, adding 2000 points on hit.
+/// </summary>
+internal class Asteroid : AbstractCollidables
+{
+    public Asteroid()
+    {
+    }
+
+    public override void Awake()
+    {
+        base.Awake();
+        collectibleType = AbstractCollidables.CollectibleType.Asteroid;
+        shakePower = 8;
+        shakeTime = 0.1f;
+        pointsAmount = 2000;
+        speed = 3;
+    }
+
+    /// <summary>
+    /// Lets a pattern set the velocity directly, in units per 60 fps frame.
+    /// </summary>
+    public Vector3 Velocity
+    {
+        get { return _velocity; }
+        set { _velocity = value; }
+    }
+}
+
+/// <summary>
+/// Debris drawn at 0.4 of its prefab's scale, adding 2000 points on hit.
+/// </summary>
+internal class Debris : AbstractCollidables
+{
+    public Debris()
+    {
+    }
+
+    public override void Awake()
+    {
+        base.Awake();
+        collectibleType = AbstractCollidables.CollectibleType.Debris;
+        shakePower = 8;
+        shakeTime = 0.1f;
+        pointsAmount = 2000;
+        speed = 3;
+    }
+
+    public override void Start()
+    {
+        base.Start();
+        transform.localScale = transform.localScale * 0.4F;
+        radius = transform.localScale.x * 0.5F;
+    }
+}
+
+/// <summary>
+/// Harmful mine, destroyed on hit and costing 10000 points.
+/// </summary>
+internal class Mine : AbstractCollidables
+{
+    public Mine()
+    {
+    }
+
+    public override void Awake()
+    {
+        base.Awake();
+        collectibleType = AbstractCollidables.CollectibleType.Mine;
+        shakePower = 28;
+        shakeTime = 0.3f;
+        harmful = true;
+        destroyOnHit = true;
+        pointsAmount = -10000;
+        speed = 3;
+    }
+}
+
+/// <summary>
+/// Black hole with a trigger collider: Player drains mass while inside it, and the hole pulls
+/// SuckedIn pieces off the meteor.
+/// </summary>
+public class BlackHole : AbstractCollidables
+{
+    bool playerInside;
+    float suckTime;
+    GameObject _suckedInPrefab;
+
+    public BlackHole()
+    {
+    }
+
+    public override void Awake()
+    {
+        base.Awake();
+        collectibleType = AbstractCollidables.CollectibleType.BlackHole;
+        pointsAmount = -250;
+        speed = 3;
+
+        _suckedInPrefab = Resources.Load("SuckedIn") as GameObject;
+    }
+
+    public override void Update()
+    {
+        base.Update();
+        if (_game.State == Game.GameState.Paused)
+        {
+            return;
+        }
+
+        if (playerInside && !_player.isInvulnerable)
+        {
+            suckTime -= Time.deltaTime;
+            if (suckTime <= 0)
+            {
+                // One piece every 0.1 s while the meteor is inside.
+                suckTime = 0.1F;
+                GameObject piece = Instantiate(_suckedInPrefab) as GameObject;
+                piece.transform.parent = transform.parent;
+                piece.transform.localScale = _suckedInPrefab.transform.localScale;
+                piece.GetComponent<SuckedIn>().blackHole = this;
+            }
+        }
+    }
+
+    void OnTriggerEnter(Collider other)
+    {
+        if (other.GetComponent<Player>() != null)
+        {
+            playerInside = true;
+        }
+    }
+
+    void OnTriggerExit(Collider other)
+    {
+        if (other.GetComponent<Player>() != null)
+        {
+            playerInside = false;
+        }
+    }
+}
+
+/// <summary>
+/// Gourmet topping; its type is set on the prefab. The level's wanted topping counts as good
+/// (+3000), any other as bad (-5000).
+/// </summary>
+internal class Topping : AbstractCollidables
+{
+    public Topping()
+    {
+    }
+
+    public override void Awake()
+    {
+        base.Awake();
+        shakePower = 5;
+        shakeTime = 0.1f;
+        pointsAmount = 3000;
+        speed = 3;
+    }
+
+    public override void HitPlayer(Vector3 contactPoint)
+    {
+        // Decided before the base call, as Player reads pointsAmount right after HitPlayer.
+        if (collectibleType == _level.gourmetGoal)
+        {
+            _level.GoodToppings++;
+        }
+        else
+        {
+            pointsAmount = -5000;
+            _level.BadToppings++;
+        }
+        _level.LastCollectible = collectibleType;
+        base.HitPlayer(contactPoint);
     }
 }

@@ -20,6 +20,7 @@ public class Achievements : MonoBehaviour
 	{
 		// Setup
 		GoogleGamesBinding.DoSignIn();
+		Social.localUser.Authenticate(DidAuthenticate);
 		
 		// Access Google Play leaderboards for each mode
 		_leaderboards = new string[7];
@@ -27,11 +28,10 @@ public class Achievements : MonoBehaviour
         // rank.
         _leaderboards[0] = "LEADERBOARD_ID_EASY"; //GameRank.Easy
         _leaderboards[1] = "LEADERBOARD_ID_MEDIUM"; //GameRank.Medium
-        _leaderboards[2] = null;                 //GameRank.Gourmet
+        _leaderboards[6] = null;                 //GameRank.Gourmet
         _leaderboards[3] = "LEADERBOARD_ID_MASSTER"; //GameRank.Masster
-        _leaderboards[6] = "LEADERBOARD_ID_SUDDENDEATH"; //GameRank.SuddenDeath
+        _leaderboards[4] = "LEADERBOARD_ID_SUDDENDEATH"; //GameRank.SuddenDeath
         _leaderboards[5] = "LEADERBOARD_ID_INFINITE"; //GameRank.Infinite
-        _leaderboards[4] = "LEADERBOARD_ID_ABSOLUTEINFINITE"; //GameRank.AbsoluteInfinite
 
 		// Indexed by (int)ending. Each string is both an achievement id and a PlayerPrefs flag,
 		// and null entries are left out of the ending.all count.
@@ -49,6 +49,8 @@ public class Achievements : MonoBehaviour
 
 	void DidAuthenticate(bool success)
 	{
+		if (success)
+			Social.LoadAchievements(DidLoadAchievements);
 	}
 
 	void SetPref(string pref, double pct, int max)
@@ -85,10 +87,10 @@ public class Achievements : MonoBehaviour
 			if (achievement.id == "general.invulnerable")
 				SetPref("collectible." + AbstractCollidables.CollectibleType.UFO, achievement.percentCompleted, 20);
 
-			if (achievement.id == "general.general.invulnerable100mines")
-				SetPref("collectible.invulnerable.mines", achievement.percentCompleted, 100);
+			if (achievement.id == "general.invulnerable100mines")
+				SetPref("invulnerable.mines", achievement.percentCompleted, 100);
 
-			if (achievement.id == "general.general.general.100mines")
+			if (achievement.id == "general.100mines")
 				SetPref("collectible." + AbstractCollidables.CollectibleType.Mine, achievement.percentCompleted, 100);
 		}
     }
@@ -156,7 +158,7 @@ public class Achievements : MonoBehaviour
         ReportScore(leaderboard, score);
         
         //Register ending
-        if (ending != Game.Ending.GameOver && ending != Game.Ending.None) //Something special has happened!
+        if (ending != Game.Ending.GameOver && ending != Game.Ending.Nothing) //Something special has happened!
         {
 			string endingStr = _endings[(int)ending];
 			// The flag is stored under the base id before the rank suffix is added, so ending.all
@@ -211,11 +213,11 @@ public class Achievements : MonoBehaviour
 		//general.playallmodes
 		PlayerPrefs.SetInt("played." + rank, 1);
 		int totalPlayed = 0;
-		// Assumes ranks run consecutively from 0 with SuddenDeath last. That leaves six counted
+		// Ranks run consecutively from 0 with Gourmet last. Skipping Hard leaves the six playable
 		// ranks, matching the divisor of 6.
-		for (Game.GameRank playedRank = 0; playedRank <= Game.GameRank.SuddenDeath; playedRank += 1)
+		for (Game.GameRank playedRank = 0; playedRank <= Game.GameRank.Gourmet; playedRank += 1)
 		{
-			if (playedRank == Game.GameRank.Gourmet)
+			if (playedRank == Game.GameRank.Hard)
 				continue;
 			totalPlayed += PlayerPrefs.GetInt("played." + playedRank, 0);
 		}

@@ -84,7 +84,7 @@ public class Background : MonoBehaviour
 
 	void OnConstellationEvent(BackgroundConstellation constellation, BackgroundConstellation.ConstellationEvent constellationEvent)
 	{
-        if (constellationEvent == BackgroundConstellation.ConstellationEvent.LookingAhead)
+        if (constellationEvent == BackgroundConstellation.ConstellationEvent.Ready)
             _level.gourmetGoalNext = constellation.Type;
 
 		if (constellationEvent == BackgroundConstellation.ConstellationEvent.Introduced)

@@ -82,7 +82,9 @@ public class BaseInput : MonoBehaviour
     {
         // Cleared each frame so a boost fires only on the frame it was pressed.
         boostPressed = false;
-        _axes = UpdateTouchInput();
+        // Off the phone the mouse stands in for touches.
+        bool phone = Application.platform == RuntimePlatform.IPhonePlayer || Application.platform == RuntimePlatform.Android;
+        _axes = phone ? UpdateTouchInput() : UpdateMouseInput();
 
         if (boostPressed)
         {

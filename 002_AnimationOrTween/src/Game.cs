@@ -155,6 +155,7 @@ public class Game : MonoBehaviour {
         _savedMusicTime = 0;
 
         SetState(GameState.Ingame);
+        (FindObjectOfType(typeof(CameraRotationManager)) as CameraRotationManager).SetGameOrientation();
 
 		// Reset after SetState so time from the previous run is not kept.
 		timePlayed = 0;
@@ -204,6 +205,7 @@ public class Game : MonoBehaviour {
         }
         
         SetState(GameState.MainMenu);
+        (FindObjectOfType(typeof(CameraRotationManager)) as CameraRotationManager).SetMenuOrientation();
 
         Rank = GameRank.None;
         ending = Ending.Nothing;
@@ -230,6 +232,10 @@ public class Game : MonoBehaviour {
 
         ending = finalEnding;
         resultsMenu.ConfigureForEnding(ending, _player.CurrentMass, _player.scoreValue.Score);
+        if (ending == Ending.GameOver)
+        {
+            (FindObjectOfType(typeof(GameOverLabel)) as GameOverLabel).Display();
+        }
 
         // The high score and achievements both use the rank the game was played at.
         _highScores.SetScore(_player.scoreValue.Score, Rank);

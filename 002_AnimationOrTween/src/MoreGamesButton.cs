@@ -18,6 +18,6 @@ public class MoreGamesButton : UIElement
 	private void OnPress(bool isPressed)
 	{
 	    if (!isPressed) { return; }
-		
+		_showMoreGames();
     }
 }

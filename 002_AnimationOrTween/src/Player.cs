@@ -587,7 +587,7 @@ public class Player : MonoBehaviour
 			return;
 		}
 		if(_game.State != Game.GameState.Ingame
-			&& _game.State != Game.GameState.Begin)
+			&& _game.State != Game.GameState.Intro)
 		{
 			return;
 		}

@@ -33,6 +33,7 @@ public class ResultsController : Menu
 	{
 		// The animated argument is ignored, so the screen always appears and hides instantly.
 		base.Show(false);
+		localCamera.enabled = true;
 	}
 	/// <summary>
 	/// Hides the results screen without animation.
