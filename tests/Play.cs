@@ -14,13 +14,18 @@ public sealed class Play : IDisposable
     readonly StringWriter _output = new StringWriter();
     readonly TextWriter _console = Console.Out;
 
-    public Play(RuntimePlatform platform = RuntimePlatform.Android, string prefs = null, int seed = 1)
+    /// <summary>A returning player has picked a mode before, so the main menu opens.</summary>
+    public Play(RuntimePlatform platform = RuntimePlatform.Android, string prefs = null, bool returning = true, int seed = 1)
     {
         Console.SetOut(_output);
         Application.platform = platform;
         UnityEngine.Random.seed = seed;
-        PlayerPrefs.path = prefs ?? Path.GetTempFileName();
-        if (prefs == null) { File.Delete(PlayerPrefs.path); }
+        if (prefs == null)
+        {
+            prefs = Path.GetTempFileName();
+            File.WriteAllText(prefs, returning ? "player.hasplayedonce\t1\n" : "");
+        }
+        PlayerPrefs.path = prefs;
         GoogleGamesBinding.SignOut();
         Social.Reset();
         Scenes.Start();
@@ -39,12 +44,29 @@ public sealed class Play : IDisposable
         return this;
     }
 
-    /// <summary>From launch to the first frame of a round of the given mode.</summary>
-    public Play StartRound(string modeButton)
+    /// <summary>From launch, through the main menu, into a round of the mode of that button.</summary>
+    public Play Round(string modeButton)
     {
-        Do("wait 7");
-        GameObject.Find("MainMenu").GetComponent<Menu>().Show(false);
-        return Do("press " + modeButton, "wait 0.02");
+        return Do("wait 7", "press " + modeButton, "wait 0.1");
+    }
+
+    /// <summary>Holds the round before its spawning, clock and erosion start.</summary>
+    public Play Hold()
+    {
+        Level.timeBeforeStartSpawning = 1000;
+        return this;
+    }
+
+    /// <summary>Spawns a prefab the way the level does, then puts it on the meteor.</summary>
+    public GameObject Drop(string prefab)
+    {
+        GameObject original = Resources.Load(prefab) as GameObject;
+        GameObject go = UnityEngine.Object.Instantiate(original) as GameObject;
+        go.transform.parent = Level.gameSprites.transform;
+        go.transform.localScale = original.transform.localScale;
+        go.SendMessage("Spawn");
+        go.transform.localPosition = Player.transform.localPosition;
+        return go;
     }
 
     public void Dispose() { Console.SetOut(_console); }
