@@ -67,37 +67,11 @@ public class UIAnchor : MonoBehaviour
 }
 
 /// <summary>
-/// Steps through the frames of a sprite animation at framesPerSecond; zero or less holds the
-/// current frame. frameCount is the number of frames in the loop, set by the scene.
+/// Steps through a sprite animation at framesPerSecond; the game sets zero to hold the frame.
 /// </summary>
 public class UISpriteAnimation : MonoBehaviour
 {
     public int framesPerSecond = 30;
-    public int frameCount = 1;
-
-    private int _frame;
-    private float _time;
-
-    public int frame
-    {
-        get { return _frame; }
-    }
-
-    private void Update()
-    {
-        if (framesPerSecond <= 0)
-        {
-            return;
-        }
-
-        _time += Time.deltaTime;
-        float frameTime = 1f / framesPerSecond;
-        while (_time >= frameTime)
-        {
-            _time -= frameTime;
-            _frame = (_frame + 1) % Math.Max(frameCount, 1);
-        }
-    }
 }
 
 /// <summary>
@@ -126,33 +100,17 @@ public class TweenAlpha : MonoBehaviour
         tween.duration = duration;
         tween._elapsed = 0;
         tween.enabled = true;
-
-        if (duration <= 0)
-        {
-            // Nothing to animate: the target is set at once.
-            tween.Apply(1);
-            tween.enabled = false;
-        }
         return tween;
     }
 
     private void Update()
     {
         _elapsed += Time.deltaTime;
-        float t = duration > 0 ? Mathf.Clamp01(_elapsed / duration) : 1;
-        Apply(t);
+        float t = Mathf.Clamp01(_elapsed / duration);
+        GetComponent<UIWidget>().alpha = Mathf.Lerp(from, to, t);
         if (t >= 1)
         {
             enabled = false;
-        }
-    }
-
-    private void Apply(float t)
-    {
-        UIWidget widget = GetComponent<UIWidget>();
-        if (widget != null)
-        {
-            widget.alpha = Mathf.Lerp(from, to, t);
         }
     }
 }

@@ -28,11 +28,6 @@ public class iTween : MonoBehaviour
     /// </summary>
     public static Hashtable Hash(params object[] args)
     {
-        if (args.Length % 2 != 0)
-        {
-            throw new ArgumentException("iTween.Hash needs key/value pairs, got an odd number of arguments");
-        }
-
         Hashtable table = new Hashtable();
         for (int i = 0; i < args.Length; i += 2)
         {
@@ -43,9 +38,8 @@ public class iTween : MonoBehaviour
 
     public static void ScaleTo(GameObject target, Hashtable args)
     {
-        Vector3 scale = ToVector3(Get(args, "scale"), "scale");
         iTween tween = Add(target, TweenKind.Scale, args);
-        tween.to = scale;
+        tween.to = (Vector3)args["scale"];
     }
 
     public static void ScaleTo(GameObject target, Vector3 scale, float time)
@@ -67,11 +61,9 @@ public class iTween : MonoBehaviour
 
     public static void MoveTo(GameObject target, Hashtable args)
     {
-        Vector3 position = ToVector3(Get(args, "position"), "position");
         iTween tween = Add(target, TweenKind.Move, args);
-        object local = Get(args, "isLocal");
-        tween.isLocal = local != null && Convert.ToBoolean(local);
-        tween.to = position;
+        tween.isLocal = args["isLocal"] != null && (bool)args["isLocal"];
+        tween.to = (Vector3)args["position"];
     }
 
     private static iTween Add(GameObject target, TweenKind kind, Hashtable args)
@@ -79,7 +71,7 @@ public class iTween : MonoBehaviour
         // An older tween of the same kind would fight the new one; the new one wins.
         foreach (iTween older in target.GetComponents<iTween>())
         {
-            if (older != null && !older._stopped && older.kind == kind)
+            if (!older._stopped && older.kind == kind)
             {
                 older._stopped = true;
                 Destroy(older);
@@ -88,42 +80,12 @@ public class iTween : MonoBehaviour
 
         iTween tween = target.AddComponent<iTween>();
         tween.kind = kind;
-        object time = Get(args, "time");
-        if (time != null)
+        tween.time = Convert.ToSingle(args["time"]);
+        if (args["delay"] != null)
         {
-            tween.time = Convert.ToSingle(time);
-        }
-        object delay = Get(args, "delay");
-        if (delay != null)
-        {
-            tween.delay = Convert.ToSingle(delay);
+            tween.delay = Convert.ToSingle(args["delay"]);
         }
         return tween;
-    }
-
-    private static object Get(Hashtable args, string key)
-    {
-        if (args == null)
-        {
-            return null;
-        }
-        foreach (DictionaryEntry entry in args)
-        {
-            if (entry.Key is string name && string.Equals(name, key, StringComparison.OrdinalIgnoreCase))
-            {
-                return entry.Value;
-            }
-        }
-        return null;
-    }
-
-    private static Vector3 ToVector3(object value, string key)
-    {
-        if (value is Vector3 vector)
-        {
-            return vector;
-        }
-        throw new ArgumentException("iTween: \"" + key + "\" must be a Vector3, got " + (value == null ? "nothing" : value.GetType().Name));
     }
 
     private void Update()

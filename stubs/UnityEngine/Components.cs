@@ -91,26 +91,20 @@ namespace UnityEngine
     public struct ContactPoint
     {
         public Vector3 point;
-        public Collider thisCollider;
         public Collider otherCollider;
     }
 
     public class Collision
     {
         public ContactPoint[] contacts;
-        public Collider collider;
 
-        internal Collision(Collider other, Collider own, Vector3 point)
+        internal Collision(Collider other, Vector3 point)
         {
-            collider = other;
             ContactPoint contact = new ContactPoint();
             contact.point = point;
-            contact.thisCollider = own;
             contact.otherCollider = other;
             contacts = new[] { contact };
         }
-
-        public GameObject gameObject { get { return collider.gameObject; } }
     }
 
     public class Camera : Behaviour
@@ -227,16 +221,10 @@ namespace UnityEngine
         public float emissionRate = 10;
 
         public bool isPlaying { get; private set; }
-        public bool isPaused { get; private set; }
 
-        public void Play() { isPlaying = true; isPaused = false; }
-        public void Stop() { isPlaying = false; isPaused = false; }
-
-        public void Pause()
-        {
-            if (isPlaying) { isPaused = true; }
-            isPlaying = false;
-        }
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
     }
 
     public class LineRenderer : Component
@@ -250,7 +238,6 @@ namespace UnityEngine
         public void SetWidth(float start, float end) { }
         public void SetVertexCount(int count) { Array.Resize(ref _positions, count); }
         public void SetPosition(int index, Vector3 position) { _positions[index] = position; }
-        public Vector3 GetPosition(int index) { return _positions[index]; }
     }
 
     public class Shader : Object

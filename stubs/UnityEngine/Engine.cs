@@ -494,8 +494,8 @@ namespace UnityEngine
                     }
                     else
                     {
-                        Send(a.gameObject, "OnCollisionEnter", new Collision(b, a, points[i]));
-                        if (b) { Send(b.gameObject, "OnCollisionEnter", new Collision(a, b, points[i])); }
+                        Send(a.gameObject, "OnCollisionEnter", new Collision(b, points[i]));
+                        if (b) { Send(b.gameObject, "OnCollisionEnter", new Collision(a, points[i])); }
                     }
                 }
             }
