@@ -181,7 +181,7 @@ namespace UnityEngine
     /// <summary>Kept in a text file, one key a line; the start sets the file's path.</summary>
     public static class PlayerPrefs
     {
-        static string _path = "playerprefs.txt";
+        static string _path = "player.prefs";
         static Dictionary<string, string> _values;
 
         public static string path

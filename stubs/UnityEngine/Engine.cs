@@ -166,7 +166,7 @@ namespace UnityEngine
                 bool engineType = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsInitOnly || f.IsNotSerialized || typeof(Delegate).IsAssignableFrom(f.FieldType)) { continue; }
+                    if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) { continue; }
                     if (!engineType && !f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) { continue; }
                     f.SetValue(target, Remap(f.GetValue(source), map));
                 }
