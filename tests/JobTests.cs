@@ -258,6 +258,9 @@ public class JobTests
             Assert.Equal(129, GameObject.Find("InputManager").GetComponent<LineRenderer>().positionCount);
             play.Do("mouse 400 480 01", "wait 0.02");
             Assert.True(play.Player.isDashing);
+            play.Do("mouse 400 480 -", "press PauseButton", "press PauseSettingsButton", "press ControlsButton", "press TapToggle");
+            play.Do("press ControlsBackButton", "press SettingsBackButton", "press ResumeButton", "wait 1");
+            Assert.True(Steer(play, "mouse 600 480 0", "wait 0.5") > 50);
         }
     }
 

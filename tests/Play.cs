@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 using Xunit;
@@ -18,6 +19,7 @@ public sealed class Play : IDisposable
     public Play(RuntimePlatform platform = RuntimePlatform.Android, string prefs = null, bool returning = true, int seed = 1)
     {
         Console.SetOut(_output);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
         Application.platform = platform;
         UnityEngine.Random.seed = seed;
         if (prefs == null)

@@ -55,8 +55,8 @@ public class HoldAndDrag : BaseInput
 		if (!Input.GetMouseButton(0)) {
 			return Vector2.zero;
 		}
-		// Mouse coordinates are shifted to be centred on the screen before conversion.
-		return NormalizeDirectionToPosition(new Vector2(Input.mousePosition.x - Screen.width/2, Input.mousePosition.y - Screen.height/2));
+		// Mouse coordinates are screen pixels, as touches are; the conversion centres them.
+		return NormalizeDirectionToPosition(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
 	}
 		
 	protected override Vector2 UpdateTouchInput()

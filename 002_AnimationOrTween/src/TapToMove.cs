@@ -57,7 +57,7 @@ public class TapToMove : BaseInput
 		if (!Input.GetMouseButton(0)) {
 			return Vector2.zero;
 		}
-		return NormalizeDirectionToPosition(new Vector2(Input.mousePosition.x - Screen.width/2, Input.mousePosition.y - Screen.height/2));
+		return NormalizeDirectionToPosition(new Vector2(Input.mousePosition.x, Input.mousePosition.y));
 	}
 	
 	private Vector2 _lastInputPosition = Vector2.zero;
