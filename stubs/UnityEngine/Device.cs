@@ -12,7 +12,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time { get { return (float)Engine.time; } }
         public static float timeSinceLevelLoad { get { return (float)Engine.time; } }
     }
 

@@ -22,7 +22,7 @@ namespace UnityEngine
         static List<Component> _pendingAwake;
 
         internal static double time;
-        public static int frameCount { get; private set; }
+        static int frameCount;
 
         /// <summary>The live scene objects, prefab assets left out.</summary>
         public static IList<GameObject> Objects { get { return _live.AsReadOnly(); } }
