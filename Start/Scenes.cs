@@ -148,7 +148,6 @@ public static class Scenes
         backgroundRoot.AddComponent<ResetToOrigin>();
         GameObject backgroundLayer = Obj("BackgroundLayer", backgroundRoot.transform);
         GameObject backgroundObj = Obj("Background", backgroundLayer.transform);
-        Sprite(backgroundObj, "Stars");
         backgroundObj.AddComponent<UITiledSprite>().spriteName = "Stars";
         Background background = backgroundObj.AddComponent<Background>();
         background.tileSize = 512;

@@ -207,6 +207,13 @@ public class JobTests
         return play.Player.transform.localPosition.x;
     }
 
+    /// <summary>Picks a scheme in the control selector from the pause menu, then resumes.</summary>
+    static void Choose(Play play, string toggle)
+    {
+        play.Do("press PauseButton", "press PauseSettingsButton", "press ControlsButton", "press " + toggle,
+                "press ControlsBackButton", "press SettingsBackButton", "press ResumeButton", "wait 1");
+    }
+
     [Fact]
     public void EachControlSchemeSteersTowardTheInputAndDashes()
     {
@@ -218,16 +225,14 @@ public class JobTests
             play.Do("tilt 0 0 0", "touch 0 100 480", "wait 0.02", "lift 0");
             Assert.True(play.Player.isDashing);
 
-            play.Do("press PauseButton", "press PauseSettingsButton", "press ControlsButton", "press TapToggle");
+            Choose(play, "TapToggle");
             Assert.Equal(InputManager.ControlType.TapToMove, InputManager.Instance.controlType);
-            play.Do("press ControlsBackButton", "press SettingsBackButton", "press ResumeButton", "wait 1");
             Assert.True(Steer(play, "touch 0 100 480", "wait 0.1", "lift 0", "wait 0.5") < -50);
             play.Do("touch 0 100 480", "wait 0.05", "lift 0", "wait 0.05", "touch 0 100 480", "wait 0.02");
             Assert.True(play.Player.isDashing);
             play.Do("lift 0", "wait 1");
 
-            play.Do("press PauseButton", "press PauseSettingsButton", "press ControlsButton", "press HoldToggle");
-            play.Do("press ControlsBackButton", "press SettingsBackButton", "press ResumeButton", "wait 1");
+            Choose(play, "HoldToggle");
             Assert.True(Steer(play, "touch 0 600 480", "wait 0.5") > 50);
             play.Do("touch 0 600 480", "wait 0.1", "touch 1 300 300", "wait 0.02");
             Assert.True(play.Player.isDashing);
@@ -258,8 +263,8 @@ public class JobTests
             Assert.Equal(129, GameObject.Find("InputManager").GetComponent<LineRenderer>().positionCount);
             play.Do("mouse 400 480 01", "wait 0.02");
             Assert.True(play.Player.isDashing);
-            play.Do("mouse 400 480 -", "press PauseButton", "press PauseSettingsButton", "press ControlsButton", "press TapToggle");
-            play.Do("press ControlsBackButton", "press SettingsBackButton", "press ResumeButton", "wait 1");
+            play.Do("mouse 400 480 -");
+            Choose(play, "TapToggle");
             Assert.True(Steer(play, "mouse 600 480 0", "wait 0.5") > 50);
         }
     }
