@@ -320,6 +320,12 @@ public class JobTests
             play.Do("wait 2.2", "press ContinueButton", "wait 1");
             Assert.Equal(Game.GameState.MainMenu, play.Game.State);
             Assert.Equal(Game.GameRank.None, play.Game.Rank);
+            Assert.Contains("EasyButton", Program.Screenshot());
+            Assert.DoesNotContain("ContinueButton", Program.Screenshot());
+            play.Do("press ResultsRestartButton", "press EasyButton", "wait 0.1");
+            Assert.Contains("nothing to press named ResultsRestartButton", play.Output);
+            Assert.Equal(Game.GameState.Ingame, play.Game.State);
+            Assert.Equal(Game.GameRank.Easy, play.Game.Rank);
         }
     }
 

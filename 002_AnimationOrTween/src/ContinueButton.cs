@@ -41,5 +41,7 @@ public class ContinueButton : MonoBehaviour
 		
 		
 		_game.ExitGame(true);
+		_game.resultsMenu.Hide();
+		_game.mainMenu.Show();
 	}
 }
