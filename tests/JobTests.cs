@@ -358,18 +358,30 @@ public class JobTests
     }
 
     [Fact]
-    public void AchievementsCountLocallyReportToGooglePlayAndLoadProgressBack()
+    public void AchievementsCountLocallyReportToGooglePlayAndGameCenterAndLoadProgressBack()
     {
         string prefs;
         using (Play play = new Play())
         {
-            Social.ReportProgress("general.100mines", 50, ok => { });
-            Social.ReportProgress("general.invulnerable100mines", 10, ok => { });
+            play.Round("MediumButton").Hold();
+            play.Drop("Mine");
             play.Do("wait 0.1");
-            Assert.Equal(50, PlayerPrefs.GetInt("collectible.Mine", 0));
-            Assert.Equal(10, PlayerPrefs.GetInt("invulnerable.mines", 0));
+            play.Player.isInvulnerable = true;
+            play.Drop("Mine");
+            play.Do("wait 0.1");
+            play.Player.CurrentMass = 5000;
+            play.Do("wait 0.1");
+            Assert.Contains("[GameCenter] report progress general.100mines 1\n", play.Output);
+            Assert.Contains("[GameCenter] report progress general.invulnerable100mines 1\n", play.Output);
+            Assert.Contains("[GameCenter] report score LEADERBOARD_ID_MEDIUM 0", play.Output);
+        }
+        using (Play play = new Play(sameGameCenterPlayer: true))
+        {
+            play.Do("wait 7");
+            Assert.Equal(1, PlayerPrefs.GetInt("collectible.Mine", 0));
+            Assert.Equal(1, PlayerPrefs.GetInt("invulnerable.mines", 0));
 
-            play.Do("wait 7", "press SuddenDeathButton", "wait 0.1").Hold();
+            play.Do("press SuddenDeathButton", "wait 0.1").Hold();
             play.Drop("Satellite");
             play.Do("wait 0.1");
             play.Player.CurrentMass = 5000;
@@ -398,8 +410,8 @@ public class JobTests
             play.Player.isInvulnerable = true;
             play.Drop("Mine");
             play.Do("wait 0.1");
-            Assert.Equal(11, PlayerPrefs.GetInt("invulnerable.mines", 0));
-            Assert.Equal(51, PlayerPrefs.GetInt("collectible.Mine", 0));
+            Assert.Equal(2, PlayerPrefs.GetInt("invulnerable.mines", 0));
+            Assert.Equal(2, PlayerPrefs.GetInt("collectible.Mine", 0));
         }
     }
 

@@ -15,8 +15,12 @@ public sealed class Play : IDisposable
     readonly StringWriter _output = new StringWriter();
     readonly TextWriter _console = Console.Out;
 
-    /// <summary>A returning player has picked a mode before, so the main menu opens.</summary>
-    public Play(RuntimePlatform platform = RuntimePlatform.Android, string prefs = null, bool returning = true, int seed = 1)
+    /// <summary>
+    /// A returning player has picked a mode before, so the main menu opens. The same Game Center
+    /// player keeps what was reported to Game Center before.
+    /// </summary>
+    public Play(RuntimePlatform platform = RuntimePlatform.Android, string prefs = null, bool returning = true, int seed = 1,
+        bool sameGameCenterPlayer = false)
     {
         Console.SetOut(_output);
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
@@ -29,7 +33,7 @@ public sealed class Play : IDisposable
         }
         PlayerPrefs.path = prefs;
         GoogleGamesBinding.SignOut();
-        Social.Reset();
+        if (!sameGameCenterPlayer) { Social.Reset(); }
         Scenes.Start();
     }
 

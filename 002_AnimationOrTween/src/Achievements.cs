@@ -3,7 +3,7 @@ using UnityEngine.SocialPlatforms;
 
 /// <summary>
 /// Records game results in PlayerPrefs and reports leaderboard scores and achievement unlocks to
-/// Google Play Games.
+/// Google Play Games and Game Center.
 /// </summary>
 public class Achievements : MonoBehaviour 
 {
@@ -104,7 +104,9 @@ public class Achievements : MonoBehaviour
         if (leaderboard == null || leaderboard.Length == 0)
             return;
 
-		// When not signed in, the score is dropped; nothing here keeps it for later.
+		Social.ReportScore(score, leaderboard, DidReportScore);
+
+		// When not signed in to Google Play, the score is dropped there; nothing here keeps it for later.
 		if (GoogleGamesBinding.GetIsSignedIn())
 			GoogleGamesBinding.DoSubmitScoreImmediate(leaderboard, (long) score);
     }
@@ -122,8 +124,9 @@ public class Achievements : MonoBehaviour
 		if (achievement == null || achievement.Length == 0)
 			return;
 
-		// Only full completion is sent. Partial progress is logged but never reported to the
-		// service.
+		Social.ReportProgress(achievement, progress, DidReportProgress);
+
+		// Only full completion is sent to Google Play, which takes unlocks alone.
 		if (GoogleGamesBinding.GetIsSignedIn() && progress >= 100)
 			GoogleGamesBinding.DoUnlockAchievementImmediate(ConvertToGooglePlay(achievement));
     }

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's Social API and UnityEngine.SocialPlatforms (Game Center, a
 // sign-in service): a plain local platform. Sign-in always succeeds as a local player; achievement
-// progress reported to it is kept in memory and loaded back; the leaderboard screen is printed.
+// progress reported to it is kept in memory and loaded back; the best score of each leaderboard is
+// kept; what it is sent and the leaderboard screen are printed.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
@@ -44,13 +45,33 @@ namespace UnityEngine
 
         static LocalUser _localUser = new LocalUser();
         static readonly Dictionary<string, double> _progress = new Dictionary<string, double>();
+        static readonly SortedDictionary<string, long> _scores = new SortedDictionary<string, long>();
 
         public static ILocalUser localUser { get { return _localUser; } }
 
-        public static void ShowLeaderboardUI() { Console.WriteLine("[GameCenter] leaderboard screen"); }
+        public static void ShowLeaderboardUI()
+        {
+            Console.WriteLine("[GameCenter] leaderboard screen");
+            foreach (KeyValuePair<string, long> pair in _scores)
+            {
+                Console.WriteLine("[GameCenter]   " + pair.Key + ": " + pair.Value);
+            }
+        }
+
+        public static void ReportScore(long score, string board, Action<bool> callback)
+        {
+            Console.WriteLine("[GameCenter] report score " + board + " " + score);
+            long best;
+            if (!_scores.TryGetValue(board, out best) || score > best)
+            {
+                _scores[board] = score;
+            }
+            callback(_localUser.authenticated);
+        }
 
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback)
         {
+            Console.WriteLine("[GameCenter] report progress " + achievementID + " " + progress);
             _progress[achievementID] = progress;
             callback(_localUser.authenticated);
         }
@@ -65,11 +86,12 @@ namespace UnityEngine
             callback(loaded.ToArray());
         }
 
-        /// <summary>Signs the local player out and forgets the progress (a new device).</summary>
+        /// <summary>Signs the local player out and forgets the progress and scores (a new player).</summary>
         public static void Reset()
         {
             _localUser = new LocalUser();
             _progress.Clear();
+            _scores.Clear();
         }
     }
 }
