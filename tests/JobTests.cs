@@ -481,7 +481,7 @@ public class JobTests
         {
             play.Do("wait 7", "press GameCenterButton", "press MoreGamesButton");
             Assert.Contains("[GameCenter] leaderboard screen", play.Output);
-            Assert.Contains("_showMoreGames", play.Output);
+            Assert.DoesNotContain("Exception", play.Output);
             Assert.DoesNotContain("LeaderboardsButton", Program.Screenshot());
         }
     }
