@@ -85,10 +85,15 @@ public static class Program
         Camera viewport = GameObject.Find("ViewportCamera").GetComponent<Camera>();
         s.AppendFormat("screen: {0} | viewport rect: {1}\n", Screen.orientation, viewport.rect);
 
-        List<string> labels = new List<string>(), sprites = new List<string>(), collidables = new List<string>();
+        List<string> labels = new List<string>(), sprites = new List<string>(), collidables = new List<string>(), constellations = new List<string>();
         foreach (GameObject go in Engine.Objects)
         {
             Vector3 p = go.transform.position;
+            BackgroundConstellation constellation = go.GetComponent<BackgroundConstellation>();
+            if (constellation != null)
+            {
+                constellations.Add(string.Format(CultureInfo.InvariantCulture, "{0} {1} ({2:F0}, {3:F0})", go.name, constellation.Type, p.x, p.y));
+            }
             AbstractCollidables collidable = go.GetComponent<AbstractCollidables>();
             if (collidable != null)
             {
@@ -105,6 +110,12 @@ public static class Program
         s.Append("labels: ").Append(string.Join(" | ", labels)).Append('\n');
         s.Append("sprites: ").Append(string.Join(" | ", sprites)).Append('\n');
         s.Append("collidables: ").Append(string.Join(" | ", collidables)).Append('\n');
+        Vector3 meteor = player.transform.position;
+        s.AppendFormat(CultureInfo.InvariantCulture, "meteor: ({0:F0}, {1:F0}) scale {2:F1}\n", meteor.x, meteor.y, player.transform.localScale.x);
+        s.Append("constellations: ").Append(string.Join(" | ", constellations)).Append('\n');
+        AudioSource music = game.audio;
+        s.AppendFormat(CultureInfo.InvariantCulture, "music: {0} {1:F1} s {2}, volume {3}\n", music.clip == null ? "none" : music.clip.name, music.time,
+            music.isPlaying ? "playing" : music.time > 0 ? "paused" : "stopped", music.volume);
         return s.ToString();
     }
 }

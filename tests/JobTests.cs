@@ -125,6 +125,7 @@ public class JobTests
             play.Round("GourmetButton").Hold().Do("wait 3");
             AbstractCollidables.CollectibleType wanted = play.Level.gourmetGoal;
             Assert.NotEqual(AbstractCollidables.CollectibleType.None, wanted);
+            Assert.Matches("constellations: .*Constellation\\(Clone\\) " + wanted + " ", Program.Screenshot());
             string[] toppings = { "Anchovy", "BellPepper", "Mushroom", "Pepperoni" };
             string good = wanted.ToString(), bad = toppings[0] == good ? toppings[1] : toppings[0];
             for (int i = 0; i < 12; i++)
@@ -281,6 +282,7 @@ public class JobTests
             Assert.Equal(Game.GameState.Paused, play.Game.State);
             Assert.False(music.isPlaying);
             Assert.Contains("ResumeButton", Program.Screenshot());
+            Assert.Contains(" paused, volume", Program.Screenshot());
             float clock = play.Level.timeRemaining;
             play.Do("wait 1");
             Assert.Equal(clock, play.Level.timeRemaining);
