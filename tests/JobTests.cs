@@ -94,6 +94,12 @@ public class JobTests
             play.Do("wait 0.3");
             Assert.True(play.Player.CurrentMass < before - 2000);
             Assert.NotNull(GameObject.Find("SuckedIn(Clone)"));
+
+            // A satellite on the screen weaves across it, setting off to the right.
+            GameObject satellite = play.Drop("Satellite");
+            satellite.transform.localPosition = new Vector3(-200, -350, -3);
+            play.Do("wait 0.5");
+            Assert.True(satellite.transform.localPosition.x > -150);
         }
     }
 
@@ -193,7 +199,10 @@ public class JobTests
             int score = play.Player.scoreValue.Score;
             play.Do("wait 0.1");
             Assert.Equal(score + 100, play.Player.scoreValue.Score);
-            play.Do("wait 8");
+            // Invulnerability lasts 5 s: renewed once, the spawns can't end the round before the checkpoint.
+            play.Do("wait 4");
+            play.Player.isInvulnerable = true;
+            play.Do("wait 4");
             Assert.Equal(1, play.Level.checkpointCount);
             Assert.InRange(play.Player.CurrentMass, 9900, 10000);
             Assert.Contains("Sudden Death\\nRound 2", Program.Screenshot());

@@ -374,8 +374,8 @@ internal class Satellite : AbstractCollidables
 
     public override void UpdatePosition()
     {
-        // Only true while left of the screen; anywhere else the sideways offset ramps negative.
-        movingRight = transform.localPosition.x < -_level.cameraRect.width / 2F;
+        // Turns right once past the left edge and left once past the right edge, so it weaves across.
+        movingRight = transform.localPosition.x < -_level.cameraRect.width / 2F || (movingRight && transform.localPosition.x < _level.cameraRect.width / 2F);
 
         offset += Time.deltaTime * (movingRight ? 10 : -10);
         // Sideways drift per frame ramps by 10 per second and is capped at 12 units per frame.

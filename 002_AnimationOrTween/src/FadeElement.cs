@@ -22,8 +22,8 @@ public class FadeElement : UIElement
 
     public override void Show(bool animated = true)
     {
-        // Animated fades wait 0.1 s before starting. A Hide issued within that gap cannot cancel a
-        // pending Show coroutine.
+        // Animated fades wait 0.1 s before starting. A Show or Hide cancels a pending fade.
+        StopAllCoroutines();
         if (animated)
         {
             StartCoroutine(ShowAfterDelay(0.1f, animated));
@@ -42,6 +42,7 @@ public class FadeElement : UIElement
 
     public override void Hide(bool animated = true)
     {
+        StopAllCoroutines();
         if (animated)
         {
             StartCoroutine(HideAfterDelay(0.1f, animated));

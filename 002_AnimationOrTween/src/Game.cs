@@ -275,6 +275,9 @@ public class Game : MonoBehaviour {
                 }else if(Rank == GameRank.Infinite)
                 {
                     audio.clip = gameMusicInfinite;
+                }else if(Rank == GameRank.SuddenDeath)
+                {
+                    audio.clip = gameMusicSuddenDeath;
                 }
                 else
                 {

@@ -250,7 +250,7 @@ public class Level : MonoBehaviour {
     private void TryPlaceSpawn(int spawn, int[] spawnChart) {
         for (int i = 0; i < 50; ++i) {
             // The int overload of Random.Range excludes its upper bound.
-            int randomIndex = UnityEngine.Random.Range(0, spawnChart.Length - 1);
+            int randomIndex = UnityEngine.Random.Range(0, spawnChart.Length);
             if (spawnChart[randomIndex] == 0) {
                 spawnChart[randomIndex] = spawn;
                 return;

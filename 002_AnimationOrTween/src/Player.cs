@@ -772,6 +772,9 @@ public class Player : MonoBehaviour
 		if (other.name.Contains("BlackHole"))
 		{
 			_blackHoleCount--;
+			// Inside another black hole the flashing and the tally go on.
+			if (_blackHoleCount > 0)
+				return;
 			if (blackHolePoints < 0 &&			// Lost points.
 				_game.Rank != Game.GameRank.SuddenDeath)	//NOT sudden death mode.
 			{

@@ -22,9 +22,8 @@ public class SelfDestruct : MonoBehaviour
 		{
 			_sprite.alpha = 0;
 		}
-		// Objects without audio are destroyed on their first frame, and objects with audio are
-		// destroyed when playback ends, whatever their lifespan.
-		if (audio == null || !audio.isPlaying)
+		// Once the lifespan is over, objects with audio are destroyed when playback ends.
+		if (lifespan < 0 && (audio == null || !audio.isPlaying))
 		{
 			Destroy(gameObject);
 		}

@@ -333,6 +333,11 @@ namespace UnityEngine
             return co;
         }
 
+        internal static void StopAllCoroutines(MonoBehaviour owner)
+        {
+            foreach (Coroutine co in _coroutines) { if (co.owner == owner) { co.done = true; } }
+        }
+
         static void Advance(Coroutine co)
         {
             try
