@@ -193,10 +193,10 @@ internal class MiniDebris : AbstractCollidables
         collectibleType = AbstractCollidables.CollectibleType.MiniDebris;
         shakePower = 7;
         shakeTime = 0.1f;
-        pointsAmount = 700;
+        pointsAmount = Enemy_Config.POINTS_MiniDebris;
         // Spins at a fixed rate of 60 either way, picked at random.
         rotation = Random.Range(0, 2) == 0 ? 60 : -60;
-        speed = 3;
+        speed = Enemy_Config.BASE_SPEED_MiniDebris;
 
         // Random.Range with ints excludes the upper bound, so frame is 1 to 10 and the sprite name
         // runs SmallDebris1 to SmallDebris10.
@@ -209,7 +209,7 @@ internal class MiniDebris : AbstractCollidables
     public override void Start()
     {
         base.Start();
-        transform.localScale = transform.localScale * 0.8F;
+        transform.localScale = transform.localScale * Enemy_Config.SCALE_MiniDebris;
         // Radius is taken after the 0.8 shrink, so collisions match the drawn size.
         radius = transform.localScale.x * 0.5F;
     }
@@ -254,9 +254,9 @@ internal class Missile : AbstractCollidables
         shakeTime = 0.3f;
         harmful = true;
         destroyOnHit = true;
-        pointsAmount = -24000;
+        pointsAmount = Enemy_Config.POINTS_Missile;
 
-        alertTime = 0.5f;
+        alertTime = Enemy_Config.MISSILE_ALERT_TIME;
         missileSpeed = new Vector3(0, 600, 0);
         _showCollectionTips = false;
 
@@ -350,7 +350,7 @@ internal class Satellite : AbstractCollidables
         collectibleType = AbstractCollidables.CollectibleType.Satellite;
         shakePower = 19;
         shakeTime = 0.2f;
-        pointsAmount = 4000;
+        pointsAmount = Enemy_Config.POINTS_Satellite;
 
         radius = transform.localScale.x * 0.5F;
     }
@@ -359,7 +359,7 @@ internal class Satellite : AbstractCollidables
     {
         base.Start();
 
-        transform.localScale = transform.localScale * 0.3F;
+        transform.localScale = transform.localScale * Enemy_Config.SCALE_Satellite;
         localBounds = new Rect(0, 0, transform.localScale.x, transform.localScale.y);
     }
 
@@ -402,13 +402,13 @@ internal class SmallMissile : AbstractCollidables
         shakeTime = 0.3f;
         speed = 60;
         destroyOnHit = true;
-        pointsAmount = -8000;
+        pointsAmount = Enemy_Config.POINTS_SmallMissile;
     }
 
     public override void Start()
     {
         base.Start();
-        transform.localScale = transform.localScale * 0.3F;
+        transform.localScale = transform.localScale * Enemy_Config.SCALE_SmallMissile;
     }
 
     /// <summary>
@@ -451,12 +451,12 @@ internal class SmallMissile : AbstractCollidables
 			soundPlayed = true;
 		}
 
-        Vector3 velocitysNorm = new Vector3(_velocity.x, _velocity.y, 0);
-        velocitysNorm.Normalize();
+        Vector3 normalizedVelocity = new Vector3(_velocity.x, _velocity.y, 0);
+        normalizedVelocity.Normalize();
 
         // Speeds up by 6 units per second along its direction on every frame, so the gain depends
         // on frame rate.
-        _velocity += velocitysNorm * 6F;
+        _velocity += normalizedVelocity * 6F;
         // Removed once it is more than 0.8 screen widths from the center on either side.
         if (transform.localPosition.x > _level.cameraRect.width * 0.8F || transform.localPosition.x < -_level.cameraRect.width * 0.8F)
         {
@@ -494,7 +494,7 @@ internal class Ufo : AbstractCollidables
         collectibleType = AbstractCollidables.CollectibleType.UFO;
         shakePower = 13;
         shakeTime = 0.2f;
-        pointsAmount = 1000;
+        pointsAmount = Enemy_Config.POINTS_UFO;
         // Marked as played so the base one-shot sound is skipped; the UFO uses loopSound instead.
         soundPlayed = true;
         angle = Random.Range(0F, 1F) * 2F * 360F;
@@ -507,7 +507,7 @@ internal class Ufo : AbstractCollidables
     public override void Start()
     {
         base.Start();
-        transform.localScale = transform.localScale * 0.4F;
+        transform.localScale = transform.localScale * Enemy_Config.SCALE_UFO;
         radius = transform.localScale.x * 0.5F;
     }
     protected override Vector3 RandomPosition()
@@ -595,10 +595,10 @@ internal class WeirdAsteroid : AbstractCollidables {
     public override void Awake()
     {
         base.Awake();
-        pointsAmount = 3000;
+        pointsAmount = Enemy_Config.POINTS_WeirdAsteroid;
         collectibleType = AbstractCollidables.CollectibleType.WeirdAsteroid;
         shakePower = 9;
-        speed = 4;
+        speed = Enemy_Config.BASE_SPEED_WeirdAsteroid;
         shakeTime = 0.1f;
         radius = transform.localScale.x * 0.5F;
         // 5 to 9 (the int upper bound is excluded) times 180/PI, so about 286 to 516 either way.
@@ -659,8 +659,8 @@ internal class Asteroid : AbstractCollidables
         collectibleType = AbstractCollidables.CollectibleType.Asteroid;
         shakePower = 8;
         shakeTime = 0.1f;
-        pointsAmount = 2000;
-        speed = 3;
+        pointsAmount = Enemy_Config.POINTS_Asteroid;
+        speed = Enemy_Config.BASE_SPEED_Asteroid;
     }
 
     /// <summary>
@@ -688,14 +688,14 @@ internal class Debris : AbstractCollidables
         collectibleType = AbstractCollidables.CollectibleType.Debris;
         shakePower = 8;
         shakeTime = 0.1f;
-        pointsAmount = 2000;
-        speed = 3;
+        pointsAmount = Enemy_Config.POINTS_Debris;
+        speed = Enemy_Config.BASE_SPEED_Debris;
     }
 
     public override void Start()
     {
         base.Start();
-        transform.localScale = transform.localScale * 0.4F;
+        transform.localScale = transform.localScale * Enemy_Config.SCALE_DEBRIS;
         radius = transform.localScale.x * 0.5F;
     }
 }
@@ -717,7 +717,7 @@ internal class Mine : AbstractCollidables
         shakeTime = 0.3f;
         harmful = true;
         destroyOnHit = true;
-        pointsAmount = -10000;
+        pointsAmount = Enemy_Config.POINTS_Mine;
         speed = 3;
     }
 }
@@ -740,7 +740,7 @@ public class BlackHole : AbstractCollidables
     {
         base.Awake();
         collectibleType = AbstractCollidables.CollectibleType.BlackHole;
-        pointsAmount = -250;
+        pointsAmount = Enemy_Config.POINTS_BlackHole;
         speed = 3;
 
         _suckedInPrefab = Resources.Load("SuckedIn") as GameObject;
@@ -801,7 +801,7 @@ internal class Topping : AbstractCollidables
         base.Awake();
         shakePower = 5;
         shakeTime = 0.1f;
-        pointsAmount = 3000;
+        pointsAmount = Enemy_Config.POINTS_GOURMETGOOD;
         speed = 3;
     }
 
@@ -814,7 +814,7 @@ internal class Topping : AbstractCollidables
         }
         else
         {
-            pointsAmount = -5000;
+            pointsAmount = Enemy_Config.POINTS_GOURMETBAD;
             _level.BadToppings++;
         }
         _level.LastCollectible = collectibleType;
