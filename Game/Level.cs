@@ -231,9 +231,9 @@ public class Level : MonoBehaviour {
 
         // This is the spacing in seconds between chart entries, spread evenly over the zone's
         // time. For example, 40 deep entries over DEEP_TIME 20 gives one entry every 0.5 s.
-        deepIncrement = DEEP_TIME / (float)deepNotNull;
-        middleIncrement = MIDDLE_TIME / (float)middleNotNull;
-        closeIncrement = CLOSE_TIME / (float)closeNotNull;
+        deepIncrement = DEEP_TIME / deepNotNull;
+        middleIncrement = MIDDLE_TIME / middleNotNull;
+        closeIncrement = CLOSE_TIME / closeNotNull;
     }
 
     private void spawnHelperLoop(int count, int spawn, int[] spawnChart) {
@@ -323,39 +323,39 @@ public class Level : MonoBehaviour {
         // Once an endless round's clock has run out, scrolling holds at a fixed speed and erosion
         // is off while the checkpoint cycle runs.
         if (timeRemaining < 0 && (game.Rank == Game.GameRank.Infinite || game.Rank == Game.GameRank.SuddenDeath)) {
-            TargetSpeed = Level.CLOSE_TIME;
+            TargetSpeed = Game_Config.BG_SPEED_CHECKPOINT;
 			Erosion = 0;
         } else if (timeRemaining < CLOSE_TIME) {
             currentStage = SpaceStage.CloseSpace;
             switch (game.Rank) {
                 case Game.GameRank.Easy:
-                    TargetSpeed = 60f;
-                    Erosion = 45f;
+                    TargetSpeed = Game_Config.BG_SPEED_EASY_CLOSE;
+                    Erosion = Game_Config.BG_ERODE_EASY_CLOSE;
                     break;
                 case Game.GameRank.Medium:
-                    TargetSpeed = 80f;
-                    Erosion = 80f;
+                    TargetSpeed = Game_Config.BG_SPEED_NORMAL_CLOSE;
+                    Erosion = Game_Config.BG_ERODE_NORMAL_CLOSE;
                     break;
 				case Game.GameRank.Masster:
-					TargetSpeed = 160f;
-					Erosion = 90f;
+					TargetSpeed = Game_Config.BG_SPEED_MASSTER_CLOSE;
+					Erosion = Game_Config.BG_ERODE_MASSTER_CLOSE;
 					break;
 				case Game.GameRank.Gourmet:
-					TargetSpeed = 80f;
+					TargetSpeed = Game_Config.BG_SPEED_GOURMET_CLOSE;
 					Erosion = 0;
 					break;
                 case Game.GameRank.Infinite:
                     // In endless mode the speed starts rising only after checkpoint 10. Erosion
                     // rises from checkpoint 0 and caps at 110, which is reached at checkpoint 17.
                     // For example, checkpoint 12 gives speed 96 and erosion 96.
-                    TargetSpeed = 90 + 3 * Mathf.Max(checkpointCount - 10, 0);
-                    Erosion = Mathf.Clamp(60 + 3 * checkpointCount, 0, 110);
+                    TargetSpeed = Game_Config.BG_SPEED_ENDLESS_CLOSE + Game_Config.BG_SPEED_ENDLESS_ADD * Mathf.Max(checkpointCount - 10, 0);
+                    Erosion = Mathf.Clamp(Game_Config.BG_ERODE_ENDLESS_CLOSE + Game_Config.BG_ERODE_ENDLESS_ADD * checkpointCount, 0, 110);
                     break;
                 case Game.GameRank.SuddenDeath:
                     // In Sudden Death the speed grows by 2 per checkpoint from a base of 20, and
                     // erosion stays fixed at 5 in every zone.
-                    TargetSpeed = COLLECTIBLE_TYPE_COUNT + 2 * checkpointCount;
-                    Erosion = EARTH_TIME + 1;
+                    TargetSpeed = Game_Config.BG_SPEED_SD_CLOSE + Game_Config.BG_SPEED_SD_ADD * checkpointCount;
+                    Erosion = Game_Config.BG_ERODE_SD_CLOSE;
                     break;
 
             }
@@ -363,56 +363,56 @@ public class Level : MonoBehaviour {
             currentStage = SpaceStage.MiddleSpace;
 			switch (game.Rank) {
 				case Game.GameRank.Easy:
-					TargetSpeed = 40f;
-					Erosion = MIDDLE_TIME;
+					TargetSpeed = Game_Config.BG_SPEED_EASY_MIDDLE;
+					Erosion = Game_Config.BG_ERODE_EASY_MIDDLE;
 					break;
 				case Game.GameRank.Medium:
-					TargetSpeed = 40f;
-					Erosion = 40f;
+					TargetSpeed = Game_Config.BG_SPEED_NORMAL_MIDDLE;
+					Erosion = Game_Config.BG_ERODE_NORMAL_MIDDLE;
 					break;
 				case Game.GameRank.Masster:
-					TargetSpeed = 80f;
-					Erosion = 60f;
+					TargetSpeed = Game_Config.BG_SPEED_MASSTER_MIDDLE;
+					Erosion = Game_Config.BG_ERODE_MASSTER_MIDDLE;
 					break;
 				case Game.GameRank.Gourmet:
-					TargetSpeed = 40f;
+					TargetSpeed = Game_Config.BG_SPEED_GOURMET_MIDDLE;
 					Erosion = 0;
 					break;
 				case Game.GameRank.Infinite:
-					TargetSpeed = 50 + 3 * Mathf.Max(checkpointCount - 10, 0);
-					Erosion = Mathf.Clamp(40 + 3 * checkpointCount, 0, 90);
+					TargetSpeed = Game_Config.BG_SPEED_ENDLESS_MIDDLE + Game_Config.BG_SPEED_ENDLESS_ADD * Mathf.Max(checkpointCount - 10, 0);
+					Erosion = Mathf.Clamp(Game_Config.BG_ERODE_ENDLESS_MIDDLE + Game_Config.BG_ERODE_ENDLESS_ADD * checkpointCount, 0, 90);
 					break;
 				case Game.GameRank.SuddenDeath:
-                    TargetSpeed = COLLECTIBLE_TYPE_COUNT + 2 * checkpointCount;
-                    Erosion = EARTH_TIME + 1;
+                    TargetSpeed = Game_Config.BG_SPEED_SD_MIDDLE + Game_Config.BG_SPEED_SD_ADD * checkpointCount;
+                    Erosion = Game_Config.BG_ERODE_SD_MIDDLE;
 					break;
 			}
         } else {
             currentStage = SpaceStage.DeepSpace;
             switch (game.Rank) {
                 case Game.GameRank.Easy:
-                    TargetSpeed = DEEP_TIME;
-                    Erosion = 15f;
+                    TargetSpeed = Game_Config.BG_SPEED_EASY_DEEP;
+                    Erosion = Game_Config.BG_ERODE_EASY_DEEP;
                     break;
                 case Game.GameRank.Medium:
-                    TargetSpeed = DEEP_TIME;
-                    Erosion = DEEP_TIME;
+                    TargetSpeed = Game_Config.BG_SPEED_NORMAL_DEEP;
+                    Erosion = Game_Config.BG_ERODE_NORMAL_DEEP;
                     break;
 				case Game.GameRank.Masster:
-					TargetSpeed = 40f;
-					Erosion = MIDDLE_TIME;
+					TargetSpeed = Game_Config.BG_SPEED_MASSTER_DEEP;
+					Erosion = Game_Config.BG_ERODE_MASSTER_DEEP;
 					break;
 				case Game.GameRank.Gourmet:
-					TargetSpeed = DEEP_TIME;
+					TargetSpeed = Game_Config.BG_SPEED_GOURMET_DEEP;
 					Erosion = 0;
 					break;
                 case Game.GameRank.Infinite:
-                    TargetSpeed = 30 + 3 * Mathf.Max(checkpointCount - 10, 0);
-                    Erosion = Mathf.Clamp(20 + 3 * checkpointCount, 0, 70);
+                    TargetSpeed = Game_Config.BG_SPEED_ENDLESS_DEEP + Game_Config.BG_SPEED_ENDLESS_ADD * Mathf.Max(checkpointCount - 10, 0);
+                    Erosion = Mathf.Clamp(Game_Config.BG_ERODE_ENDLESS_DEEP + Game_Config.BG_ERODE_ENDLESS_ADD * checkpointCount, 0, 70);
                     break;
                 case Game.GameRank.SuddenDeath:
-                    TargetSpeed = COLLECTIBLE_TYPE_COUNT + 2 * checkpointCount;
-                    Erosion = EARTH_TIME + 1;
+                    TargetSpeed = Game_Config.BG_SPEED_SD_DEEP + Game_Config.BG_SPEED_SD_ADD * checkpointCount;
+                    Erosion = Game_Config.BG_ERODE_SD_DEEP;
                     break;
             }
         }
@@ -459,7 +459,7 @@ public class Level : MonoBehaviour {
         if (introTimeRemaining > 0) {
             introTimeRemaining -= Time.deltaTime;
             if (introTimeRemaining <= 0) {
-                player.CurrentMass = 20000;
+                player.CurrentMass = Player.BASE_MASS;
             }
         } else {
             // The first time bonus runs the clock at half speed. It is drained at the same half
@@ -507,13 +507,13 @@ public class Level : MonoBehaviour {
                         float ratio = (GoodToppings / totalToppings) * 100;
                         Achievements.instance.GourmetEnded(ratio, _singleTopping);
                         // Fewer than 12 toppings always gives the sick ending, whatever the ratio.
-                        if (totalToppings < 12) {
+                        if (totalToppings < Game_Config.GOURMET_MIN_TOPPINGS) {
                             ending = Game.Ending.GourmetSick;
 							movie = "EndingGourmetToilet.mp4";
-                        } else if (ratio > 83) {
+                        } else if (ratio > Game_Config.GOURMET_GOOD_REQ) {
                             ending = Game.Ending.GourmetHappy;
 							movie = "EndingGourmetHappy.mp4";
-                        } else if (ratio > 60) {
+                        } else if (ratio > Game_Config.GOURMET_BAD_REQ) {
                             ending = Game.Ending.GourmetSick;
 							movie = "EndingGourmetToilet.mp4";
                         } else {
@@ -556,12 +556,12 @@ public class Level : MonoBehaviour {
     /// for each step. Mass never drops below 20000 here.
     /// </summary>
     private IEnumerator SiphonPoints(int numSteps, float siphonTime, int pointsPerStep) {
-        float stepSize = siphonTime / (float)numSteps;
+        float stepSize = siphonTime / numSteps;
         for (int i = 0; i < numSteps; ++i) {
             player.scoreValue.Score += pointsPerStep;
             player.AddPoints(-2000);
-            if (player.CurrentMass < 20000) {
-                player.CurrentMass = 20000;
+            if (player.CurrentMass < Player.BASE_MASS) {
+                player.CurrentMass = Player.BASE_MASS;
             }
 
             GameObject label = Instantiate(pointsLabelPrefab) as GameObject;
@@ -575,7 +575,7 @@ public class Level : MonoBehaviour {
     public GameObject pointsLabelPrefab;
 
     /// <summary>
-    /// The endless checkpoint cycle works in two steps. Once the clock passes -REAL_END_TIME, a
+    /// The endless checkpoint cycle works in two steps. Once the clock passes -ENDLESS_CHKPT_TIME, a
     /// delay starts, and while it runs this branch is not entered again, so the siphon starts only
     /// once per checkpoint. When the delay ends, the next round is set up and spawning resumes
     /// immediately.
@@ -584,8 +584,8 @@ public class Level : MonoBehaviour {
         if (timeEndlessDelay > 0) {
             timeEndlessDelay -= Time.deltaTime;
             if (timeEndlessDelay <= 0) {
-                if (player.CurrentMass != 20000) {
-                    player.CurrentMass = 20000;
+                if (player.CurrentMass != Player.BASE_MASS) {
+                    player.CurrentMass = Player.BASE_MASS;
                 }
                 // The increment must come before LoadSpawn so the new charts read the next
                 // checkpoint's config.
@@ -601,8 +601,8 @@ public class Level : MonoBehaviour {
                 deepSpawnIndex = 0;
             }
         } else {
-            if (timeRemaining < -REAL_END_TIME) {
-                if (player.CurrentMass > 20000) {
+            if (timeRemaining < -ENDLESS_CHKPT_TIME) {
+                if (player.CurrentMass > Player.BASE_MASS) {
                     // Mass is converted into score in 2000-mass steps. For example, a mass of
                     // 50000 gives 26 steps, and the duration is min(0.2 × 26, 3) = 3 s, so about
                     // 0.115 s per step. The siphon clamps mass at 20000, so extra steps beyond
@@ -613,7 +613,7 @@ public class Level : MonoBehaviour {
                     // The points per step grow with the checkpoint: 100 at the first, 200 at the
                     // second, and so on.
                     StartCoroutine(
-                        SiphonPoints(numSteps, Mathf.Min(siphonTime * numSteps, maxTime), 100 * (checkpointCount + 1))
+                        SiphonPoints(numSteps, Mathf.Min(siphonTime * numSteps, maxTime), Game_Config.ENDLESS_EXTRA_POINTS * (checkpointCount + 1))
                     );
                 }
                 // The first checkpoint waits 4 s and later ones wait 6 s, which covers the 3 s
@@ -642,9 +642,9 @@ public class Level : MonoBehaviour {
                 deepSpawnIndex = 0;
             }
         } else { 
-            if (timeRemaining < -REAL_END_TIME) {
+            if (timeRemaining < -ENDLESS_CHKPT_TIME) {
                 timeEndlessDelay = checkpointCount == 0 ? 8 : 10;
-                int bonus = 100 * (checkpointCount + 1);
+                int bonus = Game_Config.SD_EXTRA_POINTS * (checkpointCount + 1);
                 player.scoreValue.Score += bonus;
             }
         }
@@ -680,13 +680,13 @@ public class Level : MonoBehaviour {
     private void UpdateSpawn() {
         // Only Sudden Death uses this gate. Spawning is held while any collidable worth negative
         // points sits above the vertical midline and is not a menu FloatingButton.
-        bool isNoYellowPeopleOnScreen = true;
+        bool isNoHazardOnScreen = true;
         if (game.Rank == Game.GameRank.SuddenDeath) {
             AbstractCollidables[] collidables = FindObjectsOfType(typeof(AbstractCollidables)) as AbstractCollidables[];
             foreach (AbstractCollidables collidable in collidables) {
                 if (collidable.pointsAmount < 0) {
                     if (collidable.transform.localPosition.y < cameraRect.height * 0.5f && collidable.GetComponent<FloatingButton>() == null) {
-                        isNoYellowPeopleOnScreen = false;
+                        isNoHazardOnScreen = false;
                         break;
                     }
                 }
@@ -701,7 +701,7 @@ public class Level : MonoBehaviour {
                 if (deepSpawnIndex < deepSpawnChart.Length && deepSpawnChart[deepSpawnIndex] > 0) {
                     // An entry suppressed by the Sudden Death gate is skipped, not retried,
                     // because the index advances either way.
-                    if (game.Rank != Game.GameRank.SuddenDeath || isNoYellowPeopleOnScreen) {
+                    if (game.Rank != Game.GameRank.SuddenDeath || isNoHazardOnScreen) {
                         SpawnCollectible((AbstractCollidables.CollectibleType)deepSpawnChart[deepSpawnIndex], 0);
                     }
                 }
@@ -710,7 +710,7 @@ public class Level : MonoBehaviour {
         } else if (currentStage == SpaceStage.MiddleSpace) {
             while (middleSpawnIndex * middleIncrement < 40 - timeRemaining) {
                 if (middleSpawnIndex < middleSpawnChart.Length && middleSpawnChart[middleSpawnIndex] > 0) {
-                    if (game.Rank != Game.GameRank.SuddenDeath || isNoYellowPeopleOnScreen) {
+                    if (game.Rank != Game.GameRank.SuddenDeath || isNoHazardOnScreen) {
                         SpawnCollectible((AbstractCollidables.CollectibleType)middleSpawnChart[middleSpawnIndex], 0);
                     }
                 }
@@ -719,7 +719,7 @@ public class Level : MonoBehaviour {
         } else if (currentStage == SpaceStage.CloseSpace) {
             while (closeSpawnIndex * closeIncrement < Level.CLOSE_TIME - timeRemaining) {
                 if (closeSpawnIndex < closeSpawnChart.Length && closeSpawnChart[closeSpawnIndex] > 0) {
-                    if (game.Rank != Game.GameRank.SuddenDeath || isNoYellowPeopleOnScreen) {
+                    if (game.Rank != Game.GameRank.SuddenDeath || isNoHazardOnScreen) {
                         SpawnCollectible((AbstractCollidables.CollectibleType)closeSpawnChart[closeSpawnIndex], 0);
                     }
                 }
@@ -781,11 +781,11 @@ public class Level : MonoBehaviour {
         if (type == AbstractCollidables.CollectibleType.Pattern) {
             SpawnPattern();
         }
-        GameObject Obj = _prefabs[(int)type];
-        if (Obj) {
-            GameObject go = Instantiate(Obj) as GameObject;
+        GameObject prefab = _prefabs[(int)type];
+        if (prefab) {
+            GameObject go = Instantiate(prefab) as GameObject;
             go.transform.parent = gameSprites.transform;
-            go.transform.localScale = Obj.transform.localScale;
+            go.transform.localScale = prefab.transform.localScale;
             go.SendMessage("Spawn");
         }
     }
@@ -828,15 +828,14 @@ public class Level : MonoBehaviour {
         float CameraLeft = -cameraRect.width * 0.5f;
         float CameraRight = cameraRect.width * 0.5f;
 
-        // Because of the double negation, the y term is +sin. These vectors evaluate to about (0,
-        // 1), (0.71, 0.71) and (-0.71, 0.71).
-        Vector2 vectorLeftToRight = new Vector2((float)System.Math.Cos(System.Math.PI / 2), -(float)(-1.0 * System.Math.Sin(System.Math.PI / 2)));
-        Vector2 vectorUpperRightDownLeft = new Vector2((float)System.Math.Cos(System.Math.PI / 4), -(float)(-1.0 * System.Math.Sin(System.Math.PI / 4)));
-        Vector2 vectorLowerRightUpperLeft = new Vector2((float)System.Math.Cos(3 * System.Math.PI / 4), -(float)(-1.0 * System.Math.Sin(3 * System.Math.PI / 4)));
+        // These vectors evaluate to about (0, 1), (0.71, 0.71) and (-0.71, 0.71).
+        Vector2 vectorLeftToRight = new Vector2((float)System.Math.Cos(System.Math.PI / 2), (float)System.Math.Sin(System.Math.PI / 2));
+        Vector2 vectorUpperRightDownLeft = new Vector2((float)System.Math.Cos(System.Math.PI / 4), (float)System.Math.Sin(System.Math.PI / 4));
+        Vector2 vectorLowerRightUpperLeft = new Vector2((float)System.Math.Cos(3 * System.Math.PI / 4), (float)System.Math.Sin(3 * System.Math.PI / 4));
         
         // These two evaluate to about (0.87, 0.5) and (-0.87, 0.5).
-        Vector2 customSpeedVectorUpperToLeft = new Vector2((float)System.Math.Cos(System.Math.PI / 6), -(float)(-1.0 * System.Math.Sin(System.Math.PI / 6)));
-        Vector2 customSpeedVectorUpperToRight = new Vector2((float)System.Math.Cos(5 * System.Math.PI / 6), -(float)(-1.0 * System.Math.Sin(5 * System.Math.PI / 6)));
+        Vector2 customSpeedVectorUpperToLeft = new Vector2((float)System.Math.Cos(System.Math.PI / 6), (float)System.Math.Sin(System.Math.PI / 6));
+        Vector2 customSpeedVectorUpperToRight = new Vector2((float)System.Math.Cos(5 * System.Math.PI / 6), (float)System.Math.Sin(5 * System.Math.PI / 6));
 
         switch (rand) {
                  case 0:
@@ -882,18 +881,18 @@ public class Level : MonoBehaviour {
                     InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 1350, -3), new Vector3(0, Mathf.Max(currentSpeed / 8, 2), 0));
                     break;
                  case 1:
-                    GameObject SmallMissile = _prefabs[6]; // prefab Missile
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 50, CameraTop - 400, -3) );
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 150, CameraTop - 600, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 250, CameraTop - 800, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 350, CameraTop - 1000, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 450, CameraTop - 1200, -3));
+                    GameObject Missile = _prefabs[6]; // prefab Missile
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft + 50, CameraTop - 400, -3) );
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft + 150, CameraTop - 600, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft + 250, CameraTop - 800, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft + 350, CameraTop - 1000, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft + 450, CameraTop - 1200, -3));
 
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 50, CameraTop - 400 , -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 150, CameraTop - 600, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 250, CameraTop - 800, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 350, CameraTop - 1000, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 450, CameraTop - 1200, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight - 50, CameraTop - 400 , -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight - 150, CameraTop - 600, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight - 250, CameraTop - 800, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight - 350, CameraTop - 1000, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight - 450, CameraTop - 1200, -3));
 
                     Asteroid = _prefabs[1];
                     InstantiatePrefab(Asteroid, new Vector3(-600, CameraTop, -3), new Vector3(0, 5, 0));
@@ -906,17 +905,17 @@ public class Level : MonoBehaviour {
                     InstantiatePrefab(Asteroid, new Vector3(450, CameraTop - 50, -3), new Vector3(0, 5, 0));
                     break;
                 case 2:
-                    SmallMissile = _prefabs[6];
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft * 0.5f, CameraTop - 400, -3) );
-                    InstantiatePrefab(SmallMissile, new Vector3(0, CameraTop - 400, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight * 0.5f, CameraTop - 400, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft * 0.75f, CameraTop - 600, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft * 0.25f, CameraTop - 600, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight * 0.25f, CameraTop - 600, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight * 0.75f, CameraTop - 600, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft * 0.5f, CameraTop - 800, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(0, CameraTop - 800, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight * 0.5f, CameraTop - 800, -3));
+                    Missile = _prefabs[6];
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft * 0.5f, CameraTop - 400, -3) );
+                    InstantiatePrefab(Missile, new Vector3(0, CameraTop - 400, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight * 0.5f, CameraTop - 400, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft * 0.75f, CameraTop - 600, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft * 0.25f, CameraTop - 600, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight * 0.25f, CameraTop - 600, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight * 0.75f, CameraTop - 600, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraLeft * 0.5f, CameraTop - 800, -3));
+                    InstantiatePrefab(Missile, new Vector3(0, CameraTop - 800, -3));
+                    InstantiatePrefab(Missile, new Vector3(CameraRight * 0.5f, CameraTop - 800, -3));
 
                     Asteroid = _prefabs[1];
                     InstantiatePrefab(Asteroid, new Vector3(CameraLeft * 0.75f, CameraTop - 450, -3), new Vector3(0, 5, 0));
@@ -952,22 +951,22 @@ public class Level : MonoBehaviour {
                     Asteroid = _prefabs[1];      
                     // Mathf.Max(1.5f, 2) is always 2.
                     InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 100, -3), new Vector3(0, Mathf.Max(1.5f, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 200, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 1150, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 1310, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 200, -3), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 1150, -3), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop - 1310, -3), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
 
-                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 150, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 250, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 150, CameraTop - 700), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 250, CameraTop - 700), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 150, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 250, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 150, CameraTop - 700), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraLeft + 250, CameraTop - 700), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
 
-                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 150, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 250, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 150, CameraTop - 700), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
-                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 250, CameraTop - 700) , new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 150, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 250, CameraTop - 500), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 150, CameraTop - 700), new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
+                    InstantiatePrefab(Asteroid, new Vector3( CameraRight - 250, CameraTop - 700) , new Vector3(0, Mathf.Max(currentSpeed / 20, 2), 0));
                     break;
                 case 4: 
-                    SmallMissile=_prefabs[12];
+                    GameObject SmallMissile=_prefabs[12];
                     // Seven missiles are placed on a half-circle of radius 700 at multiples of
                     // π/8, on the negative-y side. Each is aimed back toward the origin by -b.
                     for (int i = 1; i < 8; i++)
@@ -1019,18 +1018,18 @@ public class Level : MonoBehaviour {
                     }
                     // These two side missiles start 100 units outside the left and right edges and
                     // fly inward.
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft - DEEP_TIME*5, 1, -3), Vector3.right);
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight + DEEP_TIME*5, 1, -3), Vector3.left);
+                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft - 100, 1, -3), Vector3.right);
+                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight + 100, 1, -3), Vector3.left);
 
                     Asteroid = _prefabs[1];
-                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop -  DEEP_TIME*25 , -3), new Vector3(0, 5, 0));
-                    InstantiatePrefab(Asteroid, new Vector3(-150, CameraTop -  DEEP_TIME*30 , -3), new Vector3(0, 5, 0));
-                    InstantiatePrefab(Asteroid, new Vector3(-300, CameraTop -  DEEP_TIME*35 , -3), new Vector3(0, 5, 0));
-                    InstantiatePrefab(Asteroid, new Vector3(-450, CameraTop -  DEEP_TIME*40 , -3), new Vector3(0, 5, 0));
+                    InstantiatePrefab(Asteroid, new Vector3(0, CameraTop -  500 , -3), new Vector3(0, 5, 0));
+                    InstantiatePrefab(Asteroid, new Vector3(-150, CameraTop -  600 , -3), new Vector3(0, 5, 0));
+                    InstantiatePrefab(Asteroid, new Vector3(-300, CameraTop -  700 , -3), new Vector3(0, 5, 0));
+                    InstantiatePrefab(Asteroid, new Vector3(-450, CameraTop -  800 , -3), new Vector3(0, 5, 0));
 
-                    InstantiatePrefab(Asteroid, new Vector3(150, CameraTop -  DEEP_TIME*30 , -3), new Vector3(0, 5, 0));
-                    InstantiatePrefab(Asteroid, new Vector3(300, CameraTop -  DEEP_TIME*35 , -3), new Vector3(0, 5, 0));
-                    InstantiatePrefab(Asteroid, new Vector3(450, CameraTop -  DEEP_TIME*40 , -3), new Vector3(0, 5, 0));
+                    InstantiatePrefab(Asteroid, new Vector3(150, CameraTop -  600 , -3), new Vector3(0, 5, 0));
+                    InstantiatePrefab(Asteroid, new Vector3(300, CameraTop -  700 , -3), new Vector3(0, 5, 0));
+                    InstantiatePrefab(Asteroid, new Vector3(450, CameraTop -  800 , -3), new Vector3(0, 5, 0));
 
                     break;
                 case 7:
@@ -1051,35 +1050,35 @@ public class Level : MonoBehaviour {
                     InstantiatePrefab(Mine, new Vector3(CameraLeft + 350, CameraTop - 350, -3));
 
                     Asteroid = _prefabs[1];
-                    InstantiatePrefab(Asteroid, new Vector3(CameraLeft + 100, CameraTop - 600, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME , 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(CameraRight - 100, CameraTop - 600, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME , 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(CameraLeft+300, CameraTop - 600, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME , 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(CameraRight - 300, CameraTop -600, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME , 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(CameraRight - 450, CameraTop -600, -3), new Vector3(0, Mathf.Max(currentSpeed / DEEP_TIME , 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(CameraLeft + 100, CameraTop - 600, -3), new Vector3(0, Mathf.Max(currentSpeed / 20 , 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(CameraRight - 100, CameraTop - 600, -3), new Vector3(0, Mathf.Max(currentSpeed / 20 , 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(CameraLeft+300, CameraTop - 600, -3), new Vector3(0, Mathf.Max(currentSpeed / 20 , 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(CameraRight - 300, CameraTop -600, -3), new Vector3(0, Mathf.Max(currentSpeed / 20 , 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(CameraRight - 450, CameraTop -600, -3), new Vector3(0, Mathf.Max(currentSpeed / 20 , 2)));
                     break;
                 case 8:
-                    SmallMissile = _prefabs[2];
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 350, CameraTop - 100, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 350, CameraTop - 200, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 350, CameraTop - 300, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 350, CameraTop - 400, -3));
+                    bhp = _prefabs[2];
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 350, CameraTop - 100, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 350, CameraTop - 200, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 350, CameraTop - 300, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 350, CameraTop - 400, -3));
 
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 350, CameraTop -100 , -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 350, CameraTop - 200, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 350, CameraTop - 300, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 350, CameraTop - 400 , -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 100, CameraTop - 800, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 100, CameraTop - 900, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 100, CameraTop - 1000, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraRight - 100, CameraTop - 1100, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(0, CameraTop - 800, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(0, CameraTop - 900, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(0, CameraTop - 1000, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(0, CameraTop - 1100, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 100, CameraTop - 800, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 100, CameraTop - 900, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 100, CameraTop - 1000, -3));
-                    InstantiatePrefab(SmallMissile, new Vector3(CameraLeft + 100, CameraTop - 1100, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 350, CameraTop -100 , -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 350, CameraTop - 200, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 350, CameraTop - 300, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 350, CameraTop - 400 , -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 100, CameraTop - 800, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 100, CameraTop - 900, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 100, CameraTop - 1000, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraRight - 100, CameraTop - 1100, -3));
+                    InstantiatePrefab(bhp, new Vector3(0, CameraTop - 800, -3));
+                    InstantiatePrefab(bhp, new Vector3(0, CameraTop - 900, -3));
+                    InstantiatePrefab(bhp, new Vector3(0, CameraTop - 1000, -3));
+                    InstantiatePrefab(bhp, new Vector3(0, CameraTop - 1100, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 100, CameraTop - 800, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 100, CameraTop - 900, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 100, CameraTop - 1000, -3));
+                    InstantiatePrefab(bhp, new Vector3(CameraLeft + 100, CameraTop - 1100, -3));
 
                     Asteroid = _prefabs[1];
                     InstantiatePrefab(Asteroid, new Vector3(50, CameraTop - 450, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
@@ -1087,14 +1086,14 @@ public class Level : MonoBehaviour {
                     InstantiatePrefab(Asteroid, new Vector3(50, CameraTop - 550, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
                     InstantiatePrefab(Asteroid, new Vector3(-50, CameraTop - 550, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
 
-                    InstantiatePrefab(Asteroid, new Vector3(250, CameraTop - DEEP_TIME*65, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(200, CameraTop - DEEP_TIME*65, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(250, CameraTop - DEEP_TIME*65 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(200, CameraTop - DEEP_TIME*65 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(-250, CameraTop - DEEP_TIME*65, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(-200, CameraTop - DEEP_TIME*65, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(-250, CameraTop - DEEP_TIME*65 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
-                    InstantiatePrefab(Asteroid, new Vector3(-200, CameraTop - DEEP_TIME*65 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(250, CameraTop - 1300, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(200, CameraTop - 1300, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(250, CameraTop - 1300 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(200, CameraTop - 1300 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(-250, CameraTop - 1300, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(-200, CameraTop - 1300, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(-250, CameraTop - 1300 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
+                    InstantiatePrefab(Asteroid, new Vector3(-200, CameraTop - 1300 - 50, -3), new Vector2(0, Mathf.Max(currentSpeed / 8, 2)));
                     break;
 
                 case 9: 
@@ -1149,11 +1148,11 @@ public class Level : MonoBehaviour {
                     break;
                 case 11:
                     Mine = _prefabs[5];
-                    InstantiatePrefab(Mine, new Vector3(CameraLeft + CLOSE_TIME, CameraTop - 50, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraLeft + CLOSE_TIME, CameraTop - 150, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraLeft + CLOSE_TIME, CameraTop - 250, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraLeft + CLOSE_TIME, CameraTop - 350, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraLeft + CLOSE_TIME, CameraTop - 450, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraLeft + 10, CameraTop - 50, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraLeft + 10, CameraTop - 150, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraLeft + 10, CameraTop - 250, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraLeft + 10, CameraTop - 350, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraLeft + 10, CameraTop - 450, -3));
 
                     InstantiatePrefab(Mine, new Vector3(CameraLeft*0.5f, CameraTop - 50, -3));
                     InstantiatePrefab(Mine, new Vector3(CameraLeft*0.5f, CameraTop - 150, -3));
@@ -1173,11 +1172,11 @@ public class Level : MonoBehaviour {
                     InstantiatePrefab(Mine, new Vector3(CameraRight*0.5f, CameraTop - 350, -3));
                     InstantiatePrefab(Mine, new Vector3(CameraRight*0.5f, CameraTop - 450, -3));
 
-                    InstantiatePrefab(Mine, new Vector3(CameraRight - CLOSE_TIME, CameraTop - 50, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraRight - CLOSE_TIME, CameraTop - 150, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraRight - CLOSE_TIME, CameraTop - 250, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraRight - CLOSE_TIME, CameraTop - 350, -3));
-                    InstantiatePrefab(Mine, new Vector3(CameraRight - CLOSE_TIME, CameraTop - 450, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraRight - 10, CameraTop - 50, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraRight - 10, CameraTop - 150, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraRight - 10, CameraTop - 250, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraRight - 10, CameraTop - 350, -3));
+                    InstantiatePrefab(Mine, new Vector3(CameraRight - 10, CameraTop - 450, -3));
 
                     InstantiatePrefab(Mine, new Vector3(CameraLeft + 100, CameraTop - 650, -3));
                     InstantiatePrefab(Mine, new Vector3(CameraLeft + 100, CameraTop - 750, -3));
