@@ -141,7 +141,7 @@ public class Player : MonoBehaviour
 			currentMass = value;
 			// The displayed size is the mass divided by 100 with integer truncation, e.g. a mass
 			// of 20000 shows 200.
-			sizeValue.Size = (int)(value) / FLASH_RATE;
+			sizeValue.Size = (int)(value) / 100;
 		}
 	}
 	
@@ -157,7 +157,7 @@ public class Player : MonoBehaviour
 	{
 		// The scale is proportional to mass, e.g. the base mass of 20000 gives 90 and the maximum
 		// mass gives 450.
-		get { return 450f * CurrentMass / MAX_MASS; }
+		get { return Player_Config.MAX_SCALE * CurrentMass / MAX_MASS; }
 	}
 	
 
@@ -239,7 +239,7 @@ public class Player : MonoBehaviour
 		transform.localRotation = Quaternion.identity;
 
 		CurrentMass = BASE_MASS;
-		sizeValue.Size = (int)(CurrentMass) / FLASH_RATE;
+		sizeValue.Size = (int)(CurrentMass) / 100;
 
 		isAlive = true;
 		// This goes through the setter, which also hides the glow and stops the invulnerability
@@ -332,7 +332,6 @@ public class Player : MonoBehaviour
 
 		tailSprite.localScale = new Vector3(width, height, 1.0f);
 		
-		Vector3 currentOffset = new Vector3(0, 0, 0);
 		tailParent.transform.localPosition = transform.localPosition;
 
 		// The front tail is shown only in the last 9 seconds of timed ranks; otherwise it is
@@ -346,8 +345,7 @@ public class Player : MonoBehaviour
 			frontTailSprite.localPosition = new Vector3(frontTailSprite.localPosition.x, width * 0.5f, 0);
 			frontTailSprite.localScale = new Vector3(width, height, 1.0f);
 
-			currentOffset = new Vector3(0, 0, 0);
-			frontTailParent.transform.localPosition = transform.localPosition + currentOffset;
+			frontTailParent.transform.localPosition = transform.localPosition;
 		}
 		else
 		{
@@ -356,7 +354,7 @@ public class Player : MonoBehaviour
 		
 		// Adding 18 to the vertical speed keeps the tail pointing mostly downward, and horizontal
 		// speed tilts it.
-		float angle = (float) Mathf.Atan2(speed.y + 18, speed.x) - Mathf.PI / 2f;
+		float angle = Mathf.Atan2(speed.y + 18, speed.x) - Mathf.PI / 2f;
 		Quaternion from = tailParent.transform.localRotation;
 		Quaternion to = Quaternion.Euler(new Vector3(0, 0, -angle * 50));
 		tailParent.transform.localRotation = Quaternion.Lerp(from, to, Time.deltaTime * 10f);
@@ -475,13 +473,13 @@ public class Player : MonoBehaviour
 		
 		if(level.game.Rank == Game.GameRank.Gourmet)
 		{
-			CurrentMass = 30000.0f;
+			CurrentMass = Player_Config.BASE_GOURMET_MASS;
 		}
 		else if(level.game.Rank == Game.GameRank.SuddenDeath)
 		{
 			// The mass is truncated to a whole number every frame, and SuddenDeath caps it at
 			// 10000.
-			CurrentMass = (int) Mathf.Clamp(CurrentMass, 0, 10000.0f);
+			CurrentMass = (int) Mathf.Clamp(CurrentMass, 0, Player_Config.MAX_SD_MASS);
 		}
 		else
 		{
@@ -540,8 +538,8 @@ public class Player : MonoBehaviour
 		{
 			// This drains 1000 points per second, truncated per frame, and applies ten times that
 			// amount to mass.
-			int pointsToAdd = (int) (-250f * Time.deltaTime * 4);
-			AddPoints(pointsToAdd * GROW_TIME);
+			int pointsToAdd = (int) (Enemy_Config.POINTS_BlackHole * Time.deltaTime * 4);
+			AddPoints(pointsToAdd * 10);
 			
 			if (_game.Rank != Game.GameRank.SuddenDeath)
 			{
@@ -552,7 +550,7 @@ public class Player : MonoBehaviour
 		}
 
 		//when the player char gets smaller
-		if ( CurrentMass <= 5000.0f && isAlive)
+		if ( CurrentMass <= Player_Config.MIN_MASS && isAlive)
 		{
 			iTween.ScaleTo(gameObject, Vector3.one, 1f);
 			particles.meteorExplode.Play();
@@ -719,11 +717,11 @@ public class Player : MonoBehaviour
 		{
 			if(level.game.Rank == Game.GameRank.Gourmet)
 			{
-				CurrentMass = 30000.0f;
+				CurrentMass = Player_Config.BASE_GOURMET_MASS;
 			}
 			else if(level.game.Rank == Game.GameRank.SuddenDeath)
 			{
-				CurrentMass = (int) Mathf.Clamp(CurrentMass + points, 0, 10000.0f);
+				CurrentMass = (int) Mathf.Clamp(CurrentMass + points, 0, Player_Config.MAX_SD_MASS);
 			}
 			else
 			{
@@ -757,10 +755,10 @@ public class Player : MonoBehaviour
 	
 	private void SpawnPointsLabel(Vector3 location, int points)
 	{
-		GameObject pointsLabel2 = Instantiate(pointsLabelPrefab) as GameObject;
-		pointsLabel2.transform.parent = transform.parent;
-		pointsLabel2.transform.localScale = pointsLabelPrefab.transform.localScale;
-		pointsLabel2.GetComponent<PointsLabel>().ShowAtLocation(location, points);
+		GameObject pointsLabel = Instantiate(pointsLabelPrefab) as GameObject;
+		pointsLabel.transform.parent = transform.parent;
+		pointsLabel.transform.localScale = pointsLabelPrefab.transform.localScale;
+		pointsLabel.GetComponent<PointsLabel>().ShowAtLocation(location, points);
 	}
 	
 	/// <summary>
@@ -819,10 +817,10 @@ public class Player : MonoBehaviour
 		if(shouldSpawnLabel)
 		{
 			// Score is the mass change divided by 10, truncated toward zero.
-			scoreValue.Score += pointsToAdd / GROW_TIME;
+			scoreValue.Score += pointsToAdd / 10;
 			
 			SpawnPointsLabel(transform.parent.InverseTransformPoint(contact.point),
-			                 pointsToAdd / GROW_TIME);
+			                 pointsToAdd / 10);
 		}
 		
 		if (!isInvulnerable && pointsToAdd < 0)
@@ -835,7 +833,7 @@ public class Player : MonoBehaviour
 			ParticleSystem hitSystem = particles.meteorHit;
 			// A loss of 10000 mass or more plays the big hit effect; any other loss or a zero
 			// change plays the small one; a gain plays the normal hit effect.
-			if (!isInvulnerable && pointsToAdd <= -1 * GROW_TIME * 1000)
+			if (!isInvulnerable && pointsToAdd <= -10000)
 			{
 				hitSystem = particles.meteorBigHit;
 			}
