@@ -35,16 +35,16 @@ public class Achievements : MonoBehaviour
 
 		// Indexed by (int)ending. Each string is both an achievement id and a PlayerPrefs flag,
 		// and null entries are left out of the ending.all count.
-		_endings = new string[9];
-		_endings[0] = null; //None
+		_endings = new string[(int)Game.Ending.Ending_Max];
+		_endings[0] = null; //Nothing
 		_endings[1] = null; //GameOver
 		_endings[2] = "ending.singlecasualty";    //SingleCasualty
-		_endings[3] = "ending.citydestroyed";     //CityDestruction
-		_endings[4] = "ending.continentannihilated"; //ContinentAnnihilation
+		_endings[3] = "ending.citydestroyed";     //CityDestroyed
+		_endings[4] = "ending.continentannihilated"; //ContinentalDestruction
 		_endings[5] = "ending.planetaryobliteration"; //EarthDestruction
-		_endings[6] = "ending.deadlypizza";          //Gourmet1
-		_endings[7] = "ending.nastypizza";           //Gourmet2
-		_endings[8] = "ending.deliciouspizza";       //Gourmet3		 
+		_endings[6] = "ending.deadlypizza";          //GourmetDead
+		_endings[7] = "ending.nastypizza";           //GourmetSick
+		_endings[8] = "ending.deliciouspizza";       //GourmetHappy		 
 	}
 
 	void DidAuthenticate(bool success)
@@ -108,7 +108,7 @@ public class Achievements : MonoBehaviour
 
 		// When not signed in to Google Play, the score is dropped there; nothing here keeps it for later.
 		if (GoogleGamesBinding.GetIsSignedIn())
-			GoogleGamesBinding.DoSubmitScoreImmediate(leaderboard, (long) score);
+			GoogleGamesBinding.DoSubmitScoreImmediate(leaderboard, score);
     }
 
 	void DidReportScore(bool success)
@@ -185,14 +185,14 @@ public class Achievements : MonoBehaviour
 			// With 7 non-null endings and 3 flags set, pctAll is 3/7 ≈ 0.43. It only unlocks once
 			// all 7 are set.
 			int possible = 0;
-			for (int i = 0; i < 9; i++)
+			for (int i = 0; i < _endings.Length; i++)
 			{
 				if (_endings[i] == null)
 					continue;
 				possible += 1;
 				achieved += PlayerPrefs.GetInt(_endings[i], 0);
 			}
-			double pctAll = (double) achieved / (double) possible;
+			double pctAll = (double) achieved / possible;
 			ReportProgress("ending.all", pctAll);
         }
 
@@ -251,7 +251,7 @@ public class Achievements : MonoBehaviour
         }
 
         //gourmet.singletopping
-        if (singleTopping && pctGoodToppings > 83)
+        if (singleTopping && pctGoodToppings > Game_Config.GOURMET_GOOD_REQ)
         {
             ReportProgress("gourmet.singletopping", 1.0);
         }
@@ -331,8 +331,8 @@ public class Achievements : MonoBehaviour
             // invulnerable counter is reported.
             if (Player.CurrentPlayer().isInvulnerable)
             {
-				int result2 = IncrementPlayerPref("invulnerable.mines", 1);
-				ReportProgress("general.invulnerable100mines", result2 / 100.0);
+				int invulnerableMines = IncrementPlayerPref("invulnerable.mines", 1);
+				ReportProgress("general.invulnerable100mines", invulnerableMines / 100.0);
             }
             else
             {

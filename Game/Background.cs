@@ -94,7 +94,7 @@ public class Background : MonoBehaviour
 		{
 			// Each passing constellation spawns the next one below the view: 0.6 camera heights
 			// down, plus up to 300 more.
-			AddConstellation(-_level.cameraRect.height * 0.6f - Random.value * 300);
+			AddConstellation(-_level.cameraRect.height * 0.6f - Random.value * Game_Config.GOURMET_SPACE_VARIATION);
 		}
 	}
 

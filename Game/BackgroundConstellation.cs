@@ -103,7 +103,7 @@ public class BackgroundConstellation : MonoBehaviour {
 			audio.Play ();
 		}
 
-		if (!_passing && this.transform.localPosition.y > -_level.cameraRect.height * 0.5f + 800) {
+		if (!_passing && this.transform.localPosition.y > -_level.cameraRect.height * 0.5f + Game_Config.GOURMET_SPACE_INTERVAL) {
 			_onEventDelegate (this, ConstellationEvent.Passing);
 			_passing = true;
 		}

@@ -53,7 +53,7 @@ public class EarthSprite : MonoBehaviour
 
         // Under 4 seconds left it climbs 50 units per second until it passes y -500, which takes
         // about 8 seconds from -900. A round usually ends before it gets there.
-        if (level.timeRemaining < 4.0f)
+        if (level.timeRemaining < Level.EARTH_TIME)
         {
             if (transform.localPosition.y < activePosition.y)
             {
