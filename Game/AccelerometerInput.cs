@@ -48,10 +48,10 @@ public class AccelerometerInput : BaseInput
 
         // Values under deadZone after scaling become 0, and each axis is clamped to -1 to 1, e.g.
         // a tilt of 0.05 at sensitivity 10 gives 0.5.
-        float x_thingy = Mathf.Abs(_currentAccel.x * horizontalSensitivity) < deadZone ? 0 : _currentAccel.x * horizontalSensitivity;
-        float y_thingy = Mathf.Abs(_currentAccel.y * verticalSensitivity) < deadZone ? 0 : _currentAccel.y * verticalSensitivity;
+        float xAxis = Mathf.Abs(_currentAccel.x * horizontalSensitivity) < deadZone ? 0 : _currentAccel.x * horizontalSensitivity;
+        float yAxis = Mathf.Abs(_currentAccel.y * verticalSensitivity) < deadZone ? 0 : _currentAccel.y * verticalSensitivity;
 
-        return new Vector2(Mathf.Clamp(x_thingy, -1, 1), Mathf.Clamp(y_thingy, -1, 1));
+        return new Vector2(Mathf.Clamp(xAxis, -1, 1), Mathf.Clamp(yAxis, -1, 1));
     }
 
     #region Delegate stuff

@@ -34,7 +34,7 @@ public class GooglePlayButton : UIElement
     {
         if (!pressed) { return; }
 
-        if ((bool)audio)
+        if (audio)
         {
             audio.Play();
         }

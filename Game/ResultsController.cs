@@ -80,7 +80,7 @@ public class ResultsController : Menu
 			gameOver.alpha = 1;
 			break;
 		case Game.Ending.SingleCasualty:
-			casualtiesValue.text = "total casualties: " + 1;
+			casualtiesValue.text = "total casualties: 1";
 			singleCasualty.alpha = 1;
 			break;
 		case Game.Ending.CityDestroyed:
@@ -99,11 +99,11 @@ public class ResultsController : Menu
 			continentDestroyed.alpha = 1;
 			break;
 		case Game.Ending.EarthDestruction:
-			casualtiesValue.text = "total casualties: " + "7 billion";
+			casualtiesValue.text = "total casualties: 7 billion";
 			planetDestroyed.alpha = 1;
 			break;
 		case Game.Ending.GourmetDead:
-			casualtiesValue.text = "total casualties: " + "1";
+			casualtiesValue.text = "total casualties: 1";
 			gourmetDeadly.alpha = 1;
 			break;
 		case Game.Ending.GourmetHappy:
