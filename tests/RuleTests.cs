@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 using Collectible = AbstractCollidables.CollectibleType;
 
-/// <summary>The rules the jobs rest on, each checked at its edges on the start's scenes.</summary>
+/// <summary>The rules the features rest on, each checked at its edges on the start's scenes.</summary>
 public class RuleTests
 {
     static Play Round(Play play, string mode)

@@ -2,8 +2,8 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>One short test a job of the game, driven from the start as a player would.</summary>
-public class JobTests
+/// <summary>One short test for each feature of the game, driven from the start as a player would.</summary>
+public class FeatureTests
 {
     [Fact]
     public void StartShowsIntroScreenToNewPlayerAndMainMenuToReturningOne()
